@@ -1,0 +1,10 @@
+namespace MobilePhotoKiosk.HelperClass
+{
+	public enum RejectionReason
+	{
+		EventOff,
+		UnsupportedOS,
+		ClientIsToOld,
+		DeviceIsBanned,
+	}
+}

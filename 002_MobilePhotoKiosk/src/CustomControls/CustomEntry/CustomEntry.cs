@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace MobilePhotoKiosk.CustomControls.CustomEntry
+{
+    /// <summary>
+    /// Defines the <see cref="CustomEntry" />.
+    /// </summary>
+    public class CustomEntry : Entry
+    {
+    }
+}

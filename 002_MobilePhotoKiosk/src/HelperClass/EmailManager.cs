@@ -1,0 +1,11 @@
+using System;
+
+namespace MobilePhotoKiosk.HelperClass
+{
+    public class EmailManager
+	{
+		public async void EmailException(Exception e, string message)
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace MelnoLia.CosmosDb.Alvarix
+{
+	public enum AlvarixBrand
+	{
+		ALVARIX = 0,
+		Lanralin = 1,
+	}
+}

@@ -1,0 +1,9 @@
+namespace MelnoLia.CosmosDb.Alvarix
+{
+	public enum StorageType
+	{
+		Cloud = 0,
+		OwnFtp = 1,
+		LocalFtp = 2,
+	}
+}

@@ -1,6 +1,5 @@
 namespace Platform.Service.CommandService
 {
-	using Platform.Service.Config;
 	using System.ComponentModel;
 	using System.Runtime.Serialization;
 	using System.Xml.Serialization;

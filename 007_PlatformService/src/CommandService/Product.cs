@@ -1,6 +1,5 @@
 namespace Platform.Service.CommandService
 {
-	using Platform.Service.Config;
 	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
 	using System.Linq;

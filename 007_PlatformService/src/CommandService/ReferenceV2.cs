@@ -153,5 +153,9 @@ namespace Platform.Service.CommandService {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         LoginFailed = 7,
+        
+        WrongShopId = ShopNoExist,
+        
+        WRONG_SHOP_ID = ShopNoExist,
     }
 }

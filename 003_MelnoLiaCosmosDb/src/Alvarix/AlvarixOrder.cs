@@ -28,7 +28,7 @@ namespace MelnoLia.CosmosDb.Alvarix
         [JsonIgnore][XmlElement(nameof(OrderDate))]
         public XmlDateTimeOffset XmlOrderDate { get => new XmlDateTimeOffset(OrderDate); set => OrderDate = value.Value; }
 
-        [JsonIgnore][XmlElement(nameof(OrderLocalDate))]
+        [JsonIgnore][XmlElement("OrderLocalDate")]
         public XmlLocalDateTime XmlOrderLocalDate { get => new XmlLocalDateTime(OrderDate); set { /* do nothing. "set" prevents automatic deserialization. */ } }
 
         public string Comments { get; set; }

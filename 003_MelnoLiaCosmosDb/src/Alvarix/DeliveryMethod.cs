@@ -5,5 +5,11 @@ namespace MelnoLia.CosmosDb.Alvarix
 		InStorePickup = 10,
 		Shipping = 20,
 		ParcelPoint = 30,
+
+		PickupInStore = InStorePickup,
+		CollectInPerson = InStorePickup,
+		Own = InStorePickup,
+		Courier = Shipping,
+		DeliveryToAddress = Shipping,
 	}
 }

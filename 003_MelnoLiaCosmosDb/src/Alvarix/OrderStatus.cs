@@ -45,5 +45,13 @@ namespace MelnoLia.CosmosDb.Alvarix
 		Failed = 80,
 
 		#endregion
+
+		InProgress = Prepare,
+		NotPaid = PendingPayment,
+		WaitingForPayment = PendingPayment,
+		IsConfirmed = Processing,
+		WaitingForPrint = Processing,
+		ReadyToPrint = Processing,
+		Aborted = Cancelled,
 	}
 }

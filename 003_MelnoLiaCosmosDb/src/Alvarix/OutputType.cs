@@ -5,5 +5,8 @@ namespace MelnoLia.CosmosDb.Alvarix
 		Alvarix = 10,
 		Dls = 20,
 		Ms = 30,
+
+		MindCenter = Ms,
+		DirectFtp = Alvarix,
 	}
 }

@@ -16,5 +16,11 @@ namespace MelnoLia.CosmosDb.Alvarix
 		/// on request
 		/// </summary>
 		PayOnPickup = 30,
+
+		OnlinePayment = Online,
+		CashOnDelivery = CollectOnDelivery,
+		OnDelivery = CollectOnDelivery,
+		CashDesk = PayOnPickup,
+		Other = PayOnPickup,
 	}
 }

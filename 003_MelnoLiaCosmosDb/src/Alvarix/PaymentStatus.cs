@@ -31,5 +31,12 @@ namespace MelnoLia.CosmosDb.Alvarix
 		/// Manually cancelled after customer do not pay
 		/// </summary>
 		Cancelled = 60,
+
+		WaitingForPayOnPickup = 70,
+
+		Unpaid = NotPaid,
+		PaymentAwaiting = NotPaid,
+		NoPayment = NotPaid,
+		New = NotPaid,
 	}
 }

@@ -5,5 +5,9 @@ namespace MelnoLia.CosmosDb.Alvarix
 		Cloud = 0,
 		OwnFtp = 1,
 		LocalFtp = 2,
+
+		AZURE = Cloud,
+		DLS = OwnFtp,
+		DLSLocal = LocalFtp,
 	}
 }

@@ -11,5 +11,9 @@ namespace MelnoLia.CosmosDb.Alvarix
 		UploadCancelled = 70,
 		UploadFailed = 80,
 		DownloadFailed = 90,
+
+		ReadyForTransfer = None,
+		Transfered = Uploaded,
+		TransferingCanceled = UploadCancelled,
 	}
 }

@@ -3,12 +3,14 @@ using Newtonsoft.Json;
 
 namespace MelnoLia.CosmosDb.Alvarix
 {
+#if false
     public enum StorageType
     {
         Unknown = 0,
         Local = 1,
         Azure = 2
     }
+#endif
 
     public class AlvarixBrandInfo
     {

@@ -53,7 +53,7 @@ namespace MelnoLia.CosmosDb.Helpers
 			return obj;
 		}
 
-		public static T DeepCopyWithJsonSerialization<T>(T obj, DefaultValueHandling defaultValueHandling = DefaultValueHandling.Ignore)
+		public static T DeepCopyWithJsonSerialization<T>(this T obj, DefaultValueHandling defaultValueHandling = DefaultValueHandling.Ignore)
 		{
 			var settings = new JsonSerializerSettings
 			{

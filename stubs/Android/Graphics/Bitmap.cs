@@ -138,6 +138,20 @@ namespace Android.Graphics
 			}
 		}
 
+		public static Bitmap DecodeStream(Stream stream)
+		{
+			var sk = SKBitmap.Decode(stream);
+			if (sk == null)
+				return null;
+			if (sk.ColorType != SKColorType.Rgba8888)
+			{
+				var copy = sk.Copy(SKColorType.Rgba8888);
+				sk.Dispose();
+				sk = copy;
+			}
+			return new Bitmap(sk);
+		}
+
 		public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id)
 		{
 			var sk = new SKBitmap(new SKImageInfo(64, 64, SKColorType.Rgba8888, SKAlphaType.Premul));

@@ -12,6 +12,10 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.Resources Resources => resources ?? (resources = new Android.Content.Res.Resources());
 
+		public virtual string PackageName => System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name;
+
+		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager();
+
 		public virtual Java.IO.File GetExternalFilesDir(string type)
 		{
 			string dir = Environment.GetEnvironmentVariable("ANDROID_FILES_DIR");

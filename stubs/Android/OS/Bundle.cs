@@ -1,6 +1,5 @@
 // Stands in for Mono.Android's Android.OS.Bundle (the saved state handed to OnCreate) and Android.OS.Build
 // (the device model and Android release, ANDROID_MODEL / ANDROID_RELEASE override them).
-using System;
 
 namespace Android.OS
 {
@@ -10,11 +9,11 @@ namespace Android.OS
 
 	public static class Build
 	{
-		public static string Model => Environment.GetEnvironmentVariable("ANDROID_MODEL") ?? "Console Phone";
+		public static string Model => System.Environment.GetEnvironmentVariable("ANDROID_MODEL") ?? "Console Phone";
 
 		public static class VERSION
 		{
-			public static string Release => Environment.GetEnvironmentVariable("ANDROID_RELEASE") ?? "9";
+			public static string Release => System.Environment.GetEnvironmentVariable("ANDROID_RELEASE") ?? "9";
 		}
 	}
 }

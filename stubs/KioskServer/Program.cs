@@ -280,20 +280,14 @@ namespace KioskServer
 					return result(name, htmlTemplate(arg("languageIsoCode"), arg("templateName")));
 				case "GetClientConnectionString":
 					shopOf(data, arg("shopNumber"));
-					var connection = new AlvarixCosmosConnectionSettings
-					{
-						AccountEndpoint = setting("COSMOS_ENDPOINT", "http://127.0.0.1:8081/"),
-						AccountKey = data.CosmosAccountKey,
-						DatabaseId = data.CosmosDatabaseId,
-					};
-					return result(name, UniversalSerializers.ToBinaryEncryptedJson(connection, KeyPrefix + arg("hardwareId") + KeySuffix,
+					return result(name, UniversalSerializers.ToBinaryEncryptedJson(cosmosSettings(data), KeyPrefix + arg("hardwareId") + KeySuffix,
 						Newtonsoft.Json.Formatting.None, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }));
 				case "GetEmailValidationPatterns":
 					return result(name, new ObservableCollection<string>(shopOf(data, arg("shopNumber")).EmailValidationPatterns ?? new List<string>()));
 				case "UtilizeLicense":
 					throw new SoapFault(RejectionReason.LicenseIsExpired + ": no licence server here, every licence use is refused");
 				case "SendEmail":
-					return result(name, sendEmail(shopOf(data, arg("shopNumber")), arg("orderId"), arg("languageIsoCode"), Guid.Parse(arg("salesChannelId"))));
+					return result(name, sendEmail(data, shopOf(data, arg("shopNumber")), arg("orderId"), arg("languageIsoCode"), Guid.Parse(arg("salesChannelId"))));
 				case "UtilizeCoupon":
 					return result(name, utilizeCoupon(shopOf(data, arg("shopNumber")), arg("code"), int.Parse(arg("id"))));
 				case "GetOrderId":
@@ -353,20 +347,42 @@ namespace KioskServer
 			return file != null ? File.ReadAllText(file) : throw new SoapFault("Unknown template " + templateName);
 		}
 
-		bool sendEmail(ShopData shop, string orderId, string language, Guid salesChannelId)
+		AlvarixCosmosConnectionSettings cosmosSettings(ServerData data)
+		{
+			return new AlvarixCosmosConnectionSettings
+			{
+				AccountEndpoint = setting("COSMOS_ENDPOINT", "http://127.0.0.1:8081/"),
+				AccountKey = data.CosmosAccountKey,
+				DatabaseId = data.CosmosDatabaseId,
+			};
+		}
+
+		// Reads the order from Cosmos DB and records the confirmations the sales channel asks for, rendered with its template.
+		bool sendEmail(ServerData data, ShopData shop, string orderId, string language, Guid salesChannelId)
 		{
 			var station = shop.Configuration.WorkStations.FirstOrDefault(w => w.GID == salesChannelId);
-			if (station == null || string.IsNullOrWhiteSpace(orderId))
+			if (station == null)
 				return false;
-			var mail = new StringBuilder()
-				.AppendLine("To: " + station.Email)
-				.AppendLine("Subject: Order " + orderId + " (" + station.Name + ")")
-				.AppendLine("Content-Language: " + language)
-				.AppendLine()
-				.AppendLine("Order " + orderId + " of shop " + shop.Configuration.Id + " was placed through " + station.Name + ".");
+			AlvarixOrder order;
+			using (var db = new AlvarixCosmosDb(cosmosSettings(data)))
+				order = db.Orders.Query(shop.Configuration.Id).Where(o => o.Id == orderId).ToList().FirstOrDefault();
+			if (order == null)
+				return false;
+
+			var recipients = new List<string>();
+			if (station.OrderConfirmToCustomer && !string.IsNullOrWhiteSpace(order.Customer?.Email))
+				recipients.Add(order.Customer.Email);
+			if (station.OrderConfirmToShop && !string.IsNullOrWhiteSpace(station.Email))
+				recipients.Add(station.Email);
+			var body = UniversalSerializers.ToHtml(order, htmlTemplate(language, "Detailed"));
 			lock (stateLock)
-				File.WriteAllText(Path.Combine(stateDir, "mails", DateTime.UtcNow.ToString("yyyyMMddHHmmssfff") + "-" + orderId + ".eml"), mail.ToString());
-			return true;
+				foreach (var recipient in recipients)
+				{
+					var mail = "From: " + station.Email + "\r\nTo: " + recipient + "\r\nSubject: " + station.Name + " - order " + order.FullOrderNumber +
+						"\r\nContent-Language: " + language + "\r\nContent-Type: text/html; charset=utf-8\r\n\r\n" + body;
+					File.WriteAllText(Path.Combine(stateDir, "mails", DateTime.UtcNow.ToString("yyyyMMddHHmmssfff") + "-" + order.FullOrderNumber + "-" + recipient + ".eml"), mail);
+				}
+			return recipients.Count > 0;
 		}
 
 		static bool couponValid(CouponCode coupon, int used)

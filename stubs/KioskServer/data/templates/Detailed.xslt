@@ -6,7 +6,7 @@
       <head><title>Order <xsl:value-of select="ShopNumber"/>-<xsl:value-of select="OrderNumber"/></title></head>
       <body>
         <h1>Order <xsl:value-of select="ShopNumber"/>-<xsl:value-of select="OrderNumber"/></h1>
-        <p><xsl:value-of select="OrderLocalDate"/> - <xsl:value-of select="SalesChannel/Name"/>, <xsl:value-of select="SalesChannel/CompanyName"/></p>
+        <p><xsl:value-of select="OrderLocalDate/ShortDate"/><xsl:text> </xsl:text><xsl:value-of select="OrderLocalDate/ShortTime"/> - <xsl:value-of select="SalesChannel/Name"/>, <xsl:value-of select="SalesChannel/CompanyName"/></p>
         <h2>Customer</h2>
         <p><xsl:value-of select="Customer/FirstName"/><xsl:text> </xsl:text><xsl:value-of select="Customer/LastName"/><br/>
           <xsl:value-of select="Customer/Address"/><br/>

@@ -6,7 +6,7 @@
       <head><title>Order <xsl:value-of select="ShopNumber"/>-<xsl:value-of select="OrderNumber"/></title></head>
       <body>
         <h1>Order <xsl:value-of select="ShopNumber"/>-<xsl:value-of select="OrderNumber"/></h1>
-        <p><xsl:value-of select="OrderLocalDate"/></p>
+        <p><xsl:value-of select="OrderLocalDate/ShortDate"/><xsl:text> </xsl:text><xsl:value-of select="OrderLocalDate/ShortTime"/></p>
         <p><xsl:value-of select="Customer/FirstName"/><xsl:text> </xsl:text><xsl:value-of select="Customer/LastName"/>,
           <xsl:value-of select="Customer/Phone"/>, <xsl:value-of select="Customer/Email"/></p>
         <table border="1">

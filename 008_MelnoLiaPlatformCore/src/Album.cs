@@ -122,5 +122,29 @@ namespace MelnoLia.Platform.Core
         {
             MyGallery?.ForceGC(true, false);
         }
+
+        public void ForceGC(int at)
+        {
+            this.ForceGC(at, at);
+        }
+
+        public void ForceGC(int from, int to)
+        {
+            if (Photos == null || Photos.Count < 2)
+                return;
+            if (from < 0 || to > Photos.Count - 1)
+                return;
+
+            for (int i = from; i <= to; i++)
+            {
+                Photo ph = Photos[i];
+                if (!ph.IsRepresentativePhoto && ph.IsLoaded && !ph.IsSelected && ph.InBasketUsed == 0)
+                {
+                    ph.DisposeThumbnail(false);
+                }
+            }
+        }
+
+        public string ViewType { get; set; }
     }
 }

@@ -82,6 +82,8 @@ namespace MelnoLia.Platform.Droid
         {
             try
             {
+                if (uploadStream == null)
+                    throw new InvalidOperationException("No file transfer started");
                 await uploadStream.WriteAsync(buffer, offset, count).ConfigureAwait(false);
                 return (uint)count;
             }

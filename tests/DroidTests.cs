@@ -89,6 +89,24 @@ namespace MobilePhotoKiosk.Tests
 		}
 
 		[Fact]
+		public void ClearingAlbumsLeavesTheSharedPlaceholderUsable()
+		{
+			string dir = Path.Combine(root, "photos", "Broken");
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "broken.jpg"), "not a picture");
+			var placeholder = new ImageDroid(Android.Graphics.BitmapFactory.DecodeResource(Android.App.Application.Context.Resources, 2130837807));
+			PhotoDroid.ThumbnailPlaceholder = placeholder;
+			var gallery = new GalleryDroid((ex, msg) => throw ex);
+			gallery.EnumerateAlbums(() => { });
+			Assert.Same(placeholder, gallery.Albums.Single().Photos.Single().Thumbnail);
+
+			gallery.ClearAlbums();
+
+			Assert.NotNull(placeholder.Bitmap);
+			PhotoDroid.ThumbnailPlaceholder = null;
+		}
+
+		[Fact]
 		public void StoragePreservesAndRestoresAnObject()
 		{
 			var storage = new StorageDroid();

@@ -201,6 +201,14 @@ namespace MelnoLia.Platform.Droid
             }
         }
 
+        public override void DisposeThumbnail(bool fullDisposing = true)
+        {
+            // Until the photo is loaded its thumbnail is the placeholder that all photos share.
+            if (!IsLoaded)
+                Thumbnail = null;
+            base.DisposeThumbnail(fullDisposing);
+        }
+
         public override int? Width
         {
             get

@@ -55,16 +55,15 @@ namespace Android.Graphics
 
 		public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
 		{
-			var info = new SKImageInfo(source.Width, source.Height);
-			if (m != null && (m.Degrees % 180 + 180) % 180 == 90)
-				info = new SKImageInfo(source.Height, source.Width);
-			var sk = new SKBitmap(new SKImageInfo(info.Width, info.Height, SKColorType.Rgba8888, SKAlphaType.Premul));
+			float degrees = m?.Degrees ?? 0;
+			bool turned = (degrees % 180 + 180) % 180 == 90;
+			var sk = new SKBitmap(new SKImageInfo(turned ? height : width, turned ? width : height, SKColorType.Rgba8888, SKAlphaType.Premul));
 			using (var canvas = new SKCanvas(sk))
 			{
-				canvas.Translate(info.Width / 2f, info.Height / 2f);
-				canvas.RotateDegrees(m?.Degrees ?? 0);
-				canvas.Translate(-source.Width / 2f, -source.Height / 2f);
-				canvas.DrawBitmap(source.Sk, 0, 0);
+				canvas.Translate(sk.Width / 2f, sk.Height / 2f);
+				canvas.RotateDegrees(degrees);
+				canvas.Translate(-width / 2f, -height / 2f);
+				canvas.DrawBitmap(source.Sk, SKRect.Create(x, y, width, height), SKRect.Create(0, 0, width, height));
 			}
 			return new Bitmap(sk);
 		}

@@ -14,7 +14,6 @@ namespace Android.Content.PM
 
 	public class PackageInfo : Java.Lang.Object
 	{
-		public string PackageName { get; set; }
 		public string VersionName { get; set; }
 		public int VersionCode { get; set; }
 	}
@@ -24,7 +23,7 @@ namespace Android.Content.PM
 		public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
 		{
 			Version version = Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(1, 0, 0, 0);
-			return new PackageInfo { PackageName = packageName, VersionName = version.ToString(3), VersionCode = Math.Max(0, version.Revision) };
+			return new PackageInfo { VersionName = version.ToString(3), VersionCode = Math.Max(0, version.Revision) };
 		}
 	}
 }
@@ -42,16 +41,9 @@ namespace Java.Util
 
 		public static Locale Default => new Locale(string.IsNullOrEmpty(CultureInfo.CurrentUICulture.Name) ? "en-US" : CultureInfo.CurrentUICulture.Name);
 
-		public string Language => tag.Split('-')[0];
-
 		public string ToLanguageTag()
 		{
 			return tag;
-		}
-
-		public override string ToString()
-		{
-			return tag.Replace('-', '_');
 		}
 	}
 }

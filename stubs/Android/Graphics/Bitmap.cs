@@ -32,8 +32,6 @@ namespace Android.Graphics
 
 		public bool HasAlpha { get; set; } = true;
 
-		public bool IsRecycled => Sk == null;
-
 		public bool Compress(CompressFormat format, int quality, Stream stream)
 		{
 			using (var image = SKImage.FromBitmap(Sk))

@@ -5,8 +5,6 @@ namespace Java.Lang
 {
 	public class Object : IDisposable
 	{
-		public bool IsDisposed { get; private set; }
-
 		public void Dispose()
 		{
 			Dispose(true);
@@ -15,7 +13,6 @@ namespace Java.Lang
 
 		protected virtual void Dispose(bool disposing)
 		{
-			IsDisposed = true;
 		}
 	}
 }
@@ -30,7 +27,5 @@ namespace Java.IO
 		}
 
 		public string Path { get; }
-
-		public string AbsolutePath => System.IO.Path.GetFullPath(Path);
 	}
 }

@@ -102,13 +102,6 @@ namespace Android.Views
 		{
 		}
 
-		public int ChildCount => children.Count;
-
-		public View GetChildAt(int index)
-		{
-			return children[index];
-		}
-
 		public virtual void AddView(View child)
 		{
 			children.Add(child);

@@ -67,7 +67,7 @@ namespace MobilePhotoKiosk.Tests
 
 			Assert.False(result.IsSuccess);
 			Assert.False(result.DeviceRegistration.Accepted);
-			Assert.Equal(RejectionReason.ShopNoExist, result.DeviceRegistration.RejectionReason);
+			Assert.Equal(RejectionReason.WRONG_SHOP_ID, result.DeviceRegistration.RejectionReason);
 		}
 
 		[Fact]

@@ -14,6 +14,7 @@ FTP_PASSWORD=kiosk
 export COSMOS_ENDPOINT=http://127.0.0.1:8081/
 export BLOB_ENDPOINT=http://127.0.0.1:10000/devstoreaccount1
 export FTP_ADDRESS=127.0.0.2:2121
+export KIOSK_STATE_DIR=$RUN_DIR/kiosk
 
 install() {
 	if [ ! -d "$STUBS/node_modules" ]; then

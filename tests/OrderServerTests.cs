@@ -1,16 +1,22 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using MelnoLia.CosmosDb.Alvarix;
-using Microsoft.WindowsAzure.Storage;
-using Microsoft.WindowsAzure.Storage.Auth;
 using Microsoft.WindowsAzure.Storage.Blob;
+using Platform.Service;
 using Xunit;
 
 namespace MobilePhotoKiosk.Tests
 {
+	// CommandServiceManager.Initialize replaces the channel that other test classes use: run alone.
+	[CollectionDefinition("Order servers", DisableParallelization = true)]
+	public class OrderServersCollection { }
+
 	// Against the local servers: stubs/test.sh starts them (stubs/servers.sh start).
+	[Collection("Order servers")]
 	public class OrderServerTests
 	{
 		static string Setting(string name, string value)
@@ -51,27 +57,29 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
-		[Fact]
-		public async Task AContainerSasAcceptsAnUpload()
+		// As Crypto.CalculateHash (002), same salt text.
+		static string Hash(params string[] values)
 		{
-			var key = CloudStorageAccount.DevelopmentStorageAccount.Credentials.ExportBase64EncodedKey();
-			var account = new CloudStorageAccount(new StorageCredentials("devstoreaccount1", key),
-				new StorageUri(new Uri(Setting("BLOB_ENDPOINT", "http://127.0.0.1:10000/devstoreaccount1"))), null, null, null);
-			var container = account.CreateCloudBlobClient().GetContainerReference("1000-" + DateTime.UtcNow.Ticks);
-			await container.CreateIfNotExistsAsync();
-			var sasToken = container.GetSharedAccessSignature(new SharedAccessBlobPolicy
-			{
-				Permissions = SharedAccessBlobPermissions.Write | SharedAccessBlobPermissions.Create,
-				SharedAccessExpiryTime = DateTimeOffset.UtcNow.AddHours(1)
-			});
+			return Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes("<HASH_SALT>" + string.Join(";", values))));
+		}
 
-			var blobContainer = new CloudBlobContainer(new Uri(container.Uri + sasToken));
+		[Fact]
+		public async Task AContainerSasFromTheKioskServerAcceptsAnUpload()
+		{
+			// As PrintingProgressViewModel.UploadAsync (002): order id, container shop-order, photo by SAS.
+			const string device = "order-test-device";
+			CommandServiceManager.Initialize("127.0.0.1:6091", "ALVARIX");
+			var orderNumber = string.Format("{0:D4}", await CommandServiceManager.GetOrderId(Hash(device, "1000"), device, "1000"));
+			var name = "1000-" + orderNumber;
+			var sas = await CommandServiceManager.GetAzureContainerSas(Hash(device, "1000", name), device, "1000", name);
+
+			var blobContainer = new CloudBlobContainer(new Uri(sas.StorageUri + sas.SasToken));
 			var blob = blobContainer.GetBlockBlobReference("00001.jpg");
 			blob.Properties.ContentType = "image/jpeg";
 			var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 };
 			await blob.UploadFromStreamAsync(new MemoryStream(photo));
 
-			var stored = container.GetBlockBlobReference("00001.jpg");
+			var stored = blobContainer.GetBlockBlobReference("00001.jpg");
 			await stored.FetchAttributesAsync();
 			Assert.Equal("image/jpeg", stored.Properties.ContentType);
 			Assert.Equal(photo.Length, stored.Properties.Length);

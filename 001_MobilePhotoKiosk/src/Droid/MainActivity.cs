@@ -7,7 +7,6 @@
  */
 using XLabs.Ioc;
 using XLabs.Platform.Device;
-using XLabs.Platform.Services.Media;
 using Android.App;
 using Android.Content.PM;
 using Android.OS;

@@ -1,6 +1,5 @@
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.ViewModels;
-using Platform.Plugin.Core;
 using Platform.Service;
 using System;
 using Xamarin.Forms;
@@ -26,6 +25,43 @@ namespace MobilePhotoKiosk.View
         private void OnClearBackground(object sender,EventArgs e)
         {
             (View).BackgroundColor=Color.Transparent;;
+        }
+
+        public WorkstationListViewCell(MainViewModel viewModel)
+        {
+            viewModel.ClearBackground += OnClearBackground;
+
+            var image = new Image { Aspect = Aspect.AspectFit, WidthRequest = ImageSize, HeightRequest = ImageSize };
+            image.SetBinding(Image.SourceProperty, "ImageSrc");
+            var imageFrame = new ContentView { Content = image, Padding = BorderWidth, BackgroundColor = BorderColor, VerticalOptions = LayoutOptions.Center };
+
+            var nameLabel = UIManager.BaseInfoLabel(FontAttributes.None, TextAlignment.Start);
+            nameLabel.TextColor = UIManager.FirstBaseFontColor;
+            nameLabel.VerticalOptions = LayoutOptions.Center;
+            nameLabel.SetBinding(Label.TextProperty, "Name");
+
+            var disclosureImage = new Image
+            {
+                Aspect = Aspect.AspectFit,
+                VerticalOptions = LayoutOptions.Center,
+                Source = ImageSourceManager.GetImageSource("rightArrow.png")
+            };
+
+            var grid = new Grid
+            {
+                ColumnDefinitions =
+                {
+                    new ColumnDefinition { Width = ImageSize + 2 * BorderWidth },
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) },
+                    new ColumnDefinition { Width = 25 }
+                },
+                ColumnSpacing = 10,
+                Padding = new Thickness(10, RowDistance)
+            };
+            grid.Children.Add(imageFrame, 0, 0);
+            grid.Children.Add(nameLabel, 1, 0);
+            grid.Children.Add(disclosureImage, 2, 0);
+            View = grid;
         }
 
     }

@@ -9,10 +9,7 @@ using MelnoLia.Forms;
 using MelnoLia.Platform.Core;
 using Platform.Service.CommandService;
 using Xamarin.Forms;
-using Plugin.CurrentActivity;
 using MobilePhotoKiosk.Models;
-using ZXing;
-using ZXing.Net.Mobile.Forms;
 using MobilePhotoKiosk.Views;
 
 

@@ -1,6 +1,5 @@
 using MobilePhotoKiosk.ViewModels;
 using System;
-using ProgressRingControl.Forms.Plugin;
 using Xamarin.Forms;
 using MobilePhotoKiosk.MvvmHelper;
 

@@ -23,7 +23,7 @@ namespace MobilePhotoKiosk.Views
       IsEnabled = false;
     }
 
-    private View generateCell()
+    private Xamarin.Forms.View generateCell()
     {
       var product = UIManager.BaseInfoLabel();
       product.TextColor = UIManager.MotiveBaseFontColor;

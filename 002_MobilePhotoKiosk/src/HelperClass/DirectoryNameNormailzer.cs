@@ -12,7 +12,7 @@ namespace MobilePhotoKiosk.HelperClass
 			fileName = fileName.Replace("\\", "/");
 			return (new char[] { ':', '*', '?', '"', '<', '>', '|', '#'}).Aggregate(fileName, (current, ichar) => current.Replace(ichar, ' '));
 		}
-		public static string GenerateFromPattern(string pattern, int orderId, string groups, string product, int number, string subProd, DateTime dateTime, string customer, MelnoLia.Platform.Size size, int copies, List<Platform.Service.CommandService.OptionItem> options)
+		public static string GenerateFromPattern(string pattern, int orderId, string groups, string product, int number, string subProd, DateTime dateTime, string customer, MobilePhotoKiosk.HelperClass.Size size, int copies, List<Platform.Service.CommandService.OptionItem> options)
 		{
 			var path = pattern;
 			path = path.Replace("<OrderId>", $"{orderId:D4}");

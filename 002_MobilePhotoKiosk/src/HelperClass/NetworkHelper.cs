@@ -1,4 +1,4 @@
-using IpCoder;
+using static MobilePhotoKiosk.HelperClass.IpCoder;
 using MobilePhotoKiosk.Models;
 
 namespace MobilePhotoKiosk.HelperClass

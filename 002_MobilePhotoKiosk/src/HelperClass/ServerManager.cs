@@ -2,6 +2,7 @@ using MobilePhotoKiosk.Models;
 using System;
 using MelnoLia.Forms;
 using Platform.Service;
+using CommandService = Platform.Service.CommandService;
 using Platform.Service.CommandService;
 using System.Collections.ObjectModel;
 using MobilePhotoKiosk.Languages;
@@ -93,7 +94,7 @@ namespace MobilePhotoKiosk.HelperClass
 
             try
             {
-                var di = new DeviceInfo
+                var di = new CommandService.DeviceInfo
                 {
                     UILanguageCode = Factory.DeviceInstance.PreferredLanguageCode(Language.SupportedLanguages, "en"),
                     HardwareID = Factory.DeviceInstance.DeviceId(),
@@ -101,7 +102,7 @@ namespace MobilePhotoKiosk.HelperClass
                     DeviceName = Factory.DeviceInstance.DeviceName(),
                     OsVersion = Factory.DeviceInstance.OSVersion(),
                     Platform = Factory.DeviceInstance.Platform(),
-                    ScreenSize = new Size { Width = Factory.DeviceInstance.ScreenPhisicalWidth, Height = Factory.DeviceInstance.ScreenPhisicalHeight },
+                    ScreenSize = new CommandService.Size { Width = Factory.DeviceInstance.ScreenPhisicalWidth, Height = Factory.DeviceInstance.ScreenPhisicalHeight },
                     UserName = Factory.DeviceInstance.DeviceName(),
                     SupportedNetProtocols = new ObservableCollection<string> { "1.0.0.0" }
                 };
@@ -306,7 +307,7 @@ namespace MobilePhotoKiosk.HelperClass
         {
             get
             {
-                return DeviceRegistration != null && DeviceRegistration.Accepted == false && DeviceRegistration.RejectionReason == RejectionReason.WRONG_SHOP_ID;
+                return DeviceRegistration != null && DeviceRegistration.Accepted == false && DeviceRegistration.RejectionReason == CommandService.RejectionReason.WRONG_SHOP_ID;
             }
         }
         #endregion

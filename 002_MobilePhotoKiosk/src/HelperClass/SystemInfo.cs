@@ -1,4 +1,4 @@
-using IpCoder;
+using static MobilePhotoKiosk.HelperClass.IpCoder;
 using MobilePhotoKiosk.Models;
 using System.Net.NetworkInformation;
 

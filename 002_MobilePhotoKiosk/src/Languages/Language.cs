@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using MobilePhotoKiosk.HelperClass;
 using MelnoLia.Lng;
 using Platform.Service;
+using CommandService = Platform.Service.CommandService;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,3 @@
-using Plugin.Settings.Abstractions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

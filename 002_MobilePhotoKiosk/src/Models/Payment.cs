@@ -6,7 +6,7 @@
  */
 using System;
 using MelnoLia.Forms;
-using static Platform.Service.CommandService;
+using Platform.Service.CommandService;
 
 namespace MobilePhotoKiosk.Models
 {

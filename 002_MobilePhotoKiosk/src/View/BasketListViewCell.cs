@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using FFImageLoading.Forms;
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.Languages;
 using MobilePhotoKiosk.Models;

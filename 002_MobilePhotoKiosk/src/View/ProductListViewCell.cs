@@ -1,9 +1,7 @@
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.Languages;
 using MobilePhotoKiosk.ViewModels;
-using FFImageLoading.Forms;
 using Xamarin.Forms;
-using XLabs.Forms.Controls;
 using Item = Platform.Service.CommandService.Item;
 
 namespace MobilePhotoKiosk.View

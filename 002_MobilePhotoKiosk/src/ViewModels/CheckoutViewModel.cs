@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using MelnoLia.CosmosDb.Alvarix;
 using MelnoLia.Forms;
 
-using XLabs.Ioc;
 
 using Microsoft.Azure.Documents.Client;
 

@@ -31,6 +31,7 @@ namespace MobilePhotoKiosk.ViewModels
     using MelnoLia.Forms;
     using MelnoLia.Platform.Core;
     using Platform.Service.CommandService;
+    using OutputType = MelnoLia.CosmosDb.Alvarix.OutputType;
     using Views;
     using Xamarin.Forms;
 

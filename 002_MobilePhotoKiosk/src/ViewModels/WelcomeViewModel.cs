@@ -3,12 +3,10 @@ using System.Collections.ObjectModel;
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.Languages;
 using MobilePhotoKiosk.Models;
-using Plugin.Permissions.Abstractions;
 using Xamarin.Forms;
 using Platform.Service.CommandService;
 using MobilePhotoKiosk.Views;
 using MobilePhotoKiosk.ViewModels;
-using XLabs.Ioc;
 
 namespace MobilePhotoKiosk.ViewModels
 {

@@ -6,7 +6,6 @@ using MobilePhotoKiosk.HelperClass;
 
 using static MobilePhotoKiosk.HelperClass.UIManager;
 using static MobilePhotoKiosk.HelperClass.ImageSourceManager;
-using static MobilePhotoKiosk.HelperClass.HordwareDevice;
 
 namespace MobilePhotoKiosk.Views
 {

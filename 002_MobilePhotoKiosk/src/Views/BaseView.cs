@@ -7,19 +7,13 @@
  * OnShow and then resets the kind to None. Trace text reaches the log label only while a beta page
  * is shown, and connection changes reach only the top page.
  */
-using FFImageLoading.Forms;
-using HtmlLabel.Plugin.Forms;
 using MelnoLia.Platform.Core;
-using MelnoLia.Platform.CosmosDb.DatabaseService.Functions;
-using MelnoLia.Platform.CosmosDb.DatabaseService.Model;
-using MobilePhotoKiosk.Helper;
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.MvvmHelper;
-using MobilePhotoKiosk.Resx;
 using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
 using iOSSpecific = Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using Point = MelnoLia.Platform.Core.Structures.Point;
+using Image = Xamarin.Forms.Image;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -214,7 +208,7 @@ namespace MobilePhotoKiosk.Views
         /// <summary>
         /// Start holds before any navigation. None means OnShow has already consumed the last move.
         /// </summary>
-        public enum ActionType : int { NextNavigation, BackNavigation, BackToRoot, None, Start};
+        public enum ActionType : int { NextNavigation, BackNavigation, BackToRoot, None, Start, Forward = NextNavigation};
         /// <summary>
         /// This field is static, so the page that starts a move can hand its kind to the page that
         /// appears next.
@@ -279,6 +273,23 @@ namespace MobilePhotoKiosk.Views
             lastActionType = ActionType.BackNavigation;
             NavigatedFromPage = this;
             await Navigation.PopModalAsync();
+        }
+
+        private async void baseViewModelNavigationModalPushAsync(BaseView target)
+        {
+            lastActionType = ActionType.NextNavigation;
+            NavigatedFromPage = this;
+            await Navigation.PushModalAsync(target);
+        }
+
+        private async void BaseViewModel_NavigationModalPopToRootAsync()
+        {
+            lastActionType = ActionType.BackToRoot;
+            NavigatedFromPage = this;
+            while (Navigation.ModalStack.Count > 0)
+            {
+                await Navigation.PopModalAsync();
+            }
         }
 
         /// <summary>

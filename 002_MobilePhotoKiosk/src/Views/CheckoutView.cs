@@ -1,7 +1,6 @@
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.Languages;
 using MobilePhotoKiosk.MvvmHelper;
-using MobilePhotoKiosk.Resources.Styles;
 using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;

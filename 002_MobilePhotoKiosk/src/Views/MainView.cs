@@ -1,32 +1,19 @@
-using ProgressRing.Forms.Plugin;
 using System;
 using System.Threading.Tasks;
-using MobilePhotoKiosk.DtoModels;
-using MobilePhotoKiosk.Helpers;
 using MobilePhotoKiosk.Languages;
 using MobilePhotoKiosk.MvvmHelper;
-using MobilePhotoKiosk.Other;
-using MobilePhotoKiosk.Printer;
 using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
-using DLToolkit.Forms.Controls;
-using FFImageLoading.Forms;
 using ZXing.Net.Mobile.Forms;
-using ZXing.Mobile;
 using SKGView = Xamarin.Forms.AbsoluteLayout;
 using MobilePhotoKiosk.View;
-using MobilePhotoKiosk.Controller;
 using System.Text.RegularExpressions;
 using System.Net.NetworkInformation;
-using MobilePhotoKiosk.Enums;
-using Plugin.Settings;
 using MobilePhotoKiosk.HelperClass;
 using Platform.Service.CommandService;
-using Platform.Service.Model.CommandService;
 using MobilePhotoKiosk.Models;
 using MobilePhotoKiosk.CustomControls.CustomEntry;
 using ContentView = Xamarin.Forms.ContentView;
-using Do = MobilePhotoKiosk.Resources.Do;
 
 namespace MobilePhotoKiosk.Views
 {

@@ -4,7 +4,6 @@ using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using MobilePhotoKiosk.HelperClass;
-using ProgressRingControl.Forms.Plugin;
 
 namespace MobilePhotoKiosk.Views
 {

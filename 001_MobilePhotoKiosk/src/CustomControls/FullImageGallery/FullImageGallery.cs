@@ -14,7 +14,7 @@ using Xamarin.Forms;
 
 namespace MobilePhotoKiosk.CustomControls.FullImageGallery
 {
-    public class FullImageGallery : View
+    public class FullImageGallery : Xamarin.Forms.View
     {
         public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create("ItemsSource", typeof(TrulyObservableCollection<Photo>), typeof(FullImageGallery), null, BindingMode.TwoWay);
         public static readonly BindableProperty ItemWidthProperty = BindableProperty.Create("ItemWidth", typeof(double), typeof(FullImageGallery), 100.0, BindingMode.TwoWay);

@@ -7,6 +7,7 @@ using MelnoLia.Platform.Core;
 using System;
 using Xamarin.Forms;
 using Image = Xamarin.Forms.Image;
+using Device = Xamarin.Forms.Device;
 
 namespace MobilePhotoKiosk.View
 {

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 
 using Xamarin.Forms;
+using Device = Xamarin.Forms.Device;
 using MelnoLia.Forms;
 using MelnoLia.Platform.Core;
 

@@ -317,7 +317,7 @@ namespace MobilePhotoKiosk.ViewModels
                             var existed = Basket.Instance.GetAllHiddenNonPhotosElement().FirstOrDefault(e => ((Item)e.Product).Id == obliItem.Id);
                             if (existed != null)
                                 existed.HideInBasket = false;
-                            else Basket.Instance.AddNewNoPhotosItem(obliItem, 1, true);
+                            else Basket.Instance.AddNewNoPhotosItem((Product)obliItem, 1, true);
                         }
                     }
 
@@ -369,26 +369,26 @@ namespace MobilePhotoKiosk.ViewModels
                     bool firstFounded = false;
                     foreach (var photo in Photos.Where(p => p.IsSelected))
 					{
-						photo.LoadSources ();
+						photo.LoadSources (false, true);
 
                         if (Basket.Instance.CurrentProduct.IsMultiPhotoProduct)
                         {
                             if (allMultiPhotosSelected)
                             {
                                 var isFirst = MultiPositions.First() == photo.PositionNameIfNeeded;
-                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, isFirst, DefaultQuantity);
+                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, isFirst, null, DefaultQuantity);
                                 photo.PositionNameIfNeeded = string.Empty;
                                 firstFounded |= isFirst;
                             }
                             else
                             {
-                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, !firstFounded, DefaultQuantity);
+                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, !firstFounded, null, DefaultQuantity);
                                 photo.PositionNameIfNeeded = string.Empty;
                                 firstFounded = true;
                             }
 
                         }
-                        else Basket.Instance.AddNewItem(photo, DefaultQuantity);
+                        else Basket.Instance.AddNewItem(photo, null, DefaultQuantity);
 						photo.InBasketUsed++;
 						photo.IsSelected = false;
 					}
@@ -417,7 +417,7 @@ namespace MobilePhotoKiosk.ViewModels
 
         public override Task<bool> DefaultBackAction()
 		{
-            Factory.GalleryInstance.ForceGC ();
+            Factory.GalleryInstance.ForceGC (false, true);
 
 			return base.DefaultBackAction ();
 		}

@@ -39,15 +39,15 @@ namespace MobilePhotoKiosk.Views
 
 
             //************************** Header *****************************
-            CustomControls.pxImageButton btnBack = HelperClass.UIManager.BackButton();
-            btnBack.SetBinding(CustomControls.pxImageButton.SourceProperty,
+            ImageButton btnBack = HelperClass.UIManager.BackButton();
+            btnBack.SetBinding(ImageButton.SourceProperty,
                 ViewModels.BaseViewModel.BackButtonImagePropertyName);
             btnBack.Clicked += (sender, e) => ViewModel.BackCommand.Execute(null);
 
-            CustomControls.pxImageButton btnBasket = HelperClass.UIManager.BackButton();
+            ImageButton btnBasket = HelperClass.UIManager.BackButton();
             btnBasket.HorizontalOptions = LayoutOptions.End;
             btnBasket.Margin = new Thickness(0, 0, 10, 0);
-            btnBasket.SetBinding(CustomControls.pxImageButton.SourceProperty,
+            btnBasket.SetBinding(ImageButton.SourceProperty,
                 ViewModels.BaseViewModel.BasketButtonImagePropertyName);
             btnBasket.Clicked += (sender, e) => ViewModel.BasketCommand.Execute(null);
 

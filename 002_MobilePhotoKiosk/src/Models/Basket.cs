@@ -19,6 +19,8 @@ using Xamarin.Forms;
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.Languages;
 using Photo = MelnoLia.Platform.Core.Photo;
+using Device = Xamarin.Forms.Device;
+using DeliveryMethod = MelnoLia.CosmosDb.Alvarix.DeliveryMethod;
 
 namespace MobilePhotoKiosk.Models
 {
@@ -35,7 +37,7 @@ namespace MobilePhotoKiosk.Models
 
         public static string BasketItemsPropertyName = "BasketItems";
 
-        private Item currentProduct;
+        private Product currentProduct;
         private WorkStation currentWorkstation;
 
         /// <summary>
@@ -50,7 +52,7 @@ namespace MobilePhotoKiosk.Models
         /// <summary>
         /// Obecny produkt wybrany przez użytkownika
         /// </summary>
-        public Item CurrentProduct
+        public Product CurrentProduct
         {
             get { return currentProduct; }
             set { Set(ref currentProduct, value); }

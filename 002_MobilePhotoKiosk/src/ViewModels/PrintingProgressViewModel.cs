@@ -32,6 +32,7 @@ namespace MobilePhotoKiosk.ViewModels
     using MelnoLia.Platform.Core;
     using Platform.Service.CommandService;
     using OutputType = MelnoLia.CosmosDb.Alvarix.OutputType;
+    using DeliveryMethod = MelnoLia.CosmosDb.Alvarix.DeliveryMethod;
     using Views;
     using Xamarin.Forms;
 

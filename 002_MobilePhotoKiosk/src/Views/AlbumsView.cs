@@ -44,7 +44,7 @@ namespace MobilePhotoKiosk.Views
             Label HeaderLabel = UIManager.BaseTitleLabel();
             HeaderLabel.SetBinding(Label.TextProperty, BaseViewModel.TitlePropertyName);
 
-            Grid headerGrid = UIManager.BaseHeaderGrid(UIManager.HeaderType.OnlyHeaderLine, viewWidth: ScreenUIWidth, viewHeight: (int)(HEADER_HEIGHT * ScreenUIHeight), haveHeaderLine: true);
+            Grid headerGrid = UIManager.BaseHeaderGrid(UIManager.HeaderType.OnlyHeaderLine, width: ScreenUIWidth, height: (int)(HEADER_HEIGHT * ScreenUIHeight), addBackground: true);
             headerGrid.Children.AddWithSpan(HeaderLabel, 0, 0, colSpan: 2);
             headerGrid.Children.Add(backButton, 0, 0);
             headerGrid.Children.Add(refreshButton, 1, 0);

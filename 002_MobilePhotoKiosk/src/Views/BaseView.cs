@@ -14,6 +14,7 @@ using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
 using iOSSpecific = Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Image = Xamarin.Forms.Image;
+using Device = Xamarin.Forms.Device;
 using System;
 using System.Linq;
 using System.Reflection;

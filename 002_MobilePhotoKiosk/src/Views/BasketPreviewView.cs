@@ -59,7 +59,7 @@ namespace MobilePhotoKiosk.Views
                 VerticalOptions = LayoutOptions.Center                
             };
 
-            Grid headerGrid = UIManager.BaseHeaderGrid(HeaderType.OnlyHeaderLine, ScreenUIWidth, (int)(HEADER_HEIGHT * ScreenUIHeight));
+            Grid headerGrid = UIManager.BaseHeaderGrid(UIManager.HeaderType.OnlyHeaderLine, ScreenUIWidth, (int)(HEADER_HEIGHT * ScreenUIHeight));
 
             headerGrid.Children.AddWithSpan(titleLabel, 0, 0, 1, 2);
 

@@ -31,7 +31,7 @@ namespace MobilePhotoKiosk.Views
             var headerText = UIManager.BaseTitleLabel();
             headerText.SetBinding(Label.TextProperty, ViewModels.BaseViewModel.TitlePropertyName);
             var headerSection = UIManager.BaseHeaderGrid(UIManager.HeaderType.OnlyHeaderLine, ScreenUIWidth, (int)(HEADER_HEIGHT * ScreenUIHeight), true);
-            headerSection.AddWithSpan(headerText, 0, 0, 1, 2);
+            headerSection.Children.AddWithSpan(headerText, 0, 0, 1, 2);
             headerSection.Children.Add(backbutton, 0, 0);
 
             var infoLabel = UIManager.BaseInfoLabel(FontAttributes.None, TextAlignment.Start);
@@ -114,7 +114,7 @@ namespace MobilePhotoKiosk.Views
                 RowSpacing = .0,
                 ColumnSpacing = .0
             };
-            footerGrid.AddWithSpan(headerSection, 0, 0, 1, 3);
+            footerGrid.Children.AddWithSpan(headerSection, 0, 0, 1, 3);
             footerGrid.Children.Add(infoFrame, 1, 1);
             footerGrid.Children.Add(imageView, 1, 2);
             footerGrid.Children.Add(buttonStack, 1, 3);

@@ -89,10 +89,10 @@ namespace MobilePhotoKiosk.Views
 			// On iOS, the separator line is always drawn if the row is visible - but the row is never hidden after it's first loaded, i.e. any changes in visibility remain unapplied.
 			if (Device.RuntimePlatform != Device.iOS)
 			{
-				innerGrid.AddWithSpan(lineBoxView, 0, 0, 1, 2);
+				innerGrid.Children.AddWithSpan(lineBoxView, 0, 0, 1, 2);
 			}			
 			
-			innerGrid.AddWithSpan(starStack, 0, 2, 3, 1);
+			innerGrid.Children.AddWithSpan(starStack, 0, 2, 3, 1);
 			innerGrid.Children.Add(dateLabel, 1, 2);
 			innerGrid.Children.Add(orderLabel, 1, 3);
 			innerGrid.Children.Add(paymentLabel, 1, 4);
@@ -129,9 +129,9 @@ namespace MobilePhotoKiosk.Views
 			subTitleLabel.Text = "Id: " + Factory.DeviceInstance.DeviceId() + " (ver. " + Factory.ApplicationInfoInstance.AppVersion() + ")";
 
 			var headerGrid = UIManager.BaseHeaderGrid(UIManager.HeaderType.HeaderAndSingleLine, ScreenUIWidth, (int)(HEADER_HEIGHT * ScreenUIHeight), true);
-			headerGrid.AddWithSpan(titleLabel, 0, 0, 1, 2);
-			headerGrid.AddWithSpan(subTitleLabel, 0, 1, 1, 2);
-			headerGrid.AddWithSpan(backButton, 0, 0, 2, 1);
+			headerGrid.Children.AddWithSpan(titleLabel, 0, 0, 1, 2);
+			headerGrid.Children.AddWithSpan(subTitleLabel, 0, 1, 1, 2);
+			headerGrid.Children.AddWithSpan(backButton, 0, 0, 2, 1);
 
 			historyListView = new ListView()
 			{

@@ -44,7 +44,7 @@ namespace MobilePhotoKiosk.Views
             Header.Children.AddWithSpan(titleLabel, 0, 0, 1, 2);
             Header.Children.Add(backButton, 0, 0);
 
-            var Description = UIManager.BaseInfoLabel(alignment: TextAlignment.Center);
+            var Description = UIManager.BaseInfoLabel(textAlignment: TextAlignment.Center);
             Description.TextColor = UIManager.SecondBaseColor;
             Description.VerticalOptions = LayoutOptions.End;
             Description.SetBinding(Label.TextProperty, PrintingProgressViewModel.DescriptionPropertyName);

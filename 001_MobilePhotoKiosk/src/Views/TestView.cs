@@ -42,7 +42,7 @@ namespace MobilePhotoKiosk.Views
             headerGrid.Children.Add(backButton, 0, 0);
             headerGrid.Children.Add(labelTitle, 1, 0);
 
-            var labelInfo = UIManager.BaseInfoLabel(fontAttributes: FontAttributes.None, allign: TextAlignment.Start);
+            var labelInfo = UIManager.BaseInfoLabel(fontType: FontAttributes.None, textAlignment: TextAlignment.Start);
             labelInfo.Text = LocalLng.Printing.PleaseWait;
 
             float progressWidth = STAR_WIDTH * ScreenUIWidth - RIGHT_MARGIN_WIDTH_PX;

@@ -31,6 +31,8 @@ namespace MobilePhotoKiosk.ViewModels
     using MelnoLia.Forms;
     using MelnoLia.Platform.Core;
     using Platform.Service.CommandService;
+    using OutputType = MelnoLia.CosmosDb.Alvarix.OutputType;
+    using DeliveryMethod = MelnoLia.CosmosDb.Alvarix.DeliveryMethod;
     using Views;
     using Xamarin.Forms;
 

@@ -3,7 +3,7 @@
  * tappable views, entries, pickers, switches, list rows built from their templates), labels' texts,
  * images' sources, a web view's address and the question waiting for an answer.
  */
-using System.Collections;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -19,6 +19,8 @@ namespace Screen
 	class Target
 	{
 		public Element Element;
+		public global::Android.Widget.AdapterView Grid;
+		public global::Android.Views.View Cell;
 		public ListView List;
 		public int Group = -1;
 		public int Index;
@@ -30,6 +32,9 @@ namespace Screen
 		readonly StringBuilder text = new StringBuilder();
 		public readonly List<Target> Targets = new List<Target>();
 		readonly Dictionary<CollectionView, Dictionary<object, View>> collectionRows = new Dictionary<CollectionView, Dictionary<object, View>>();
+		readonly Dictionary<View, global::Android.Views.View> natives = new Dictionary<View, global::Android.Views.View>();
+		readonly Dictionary<global::Android.Widget.GridView, List<global::Android.Views.View>> cells = new Dictionary<global::Android.Widget.GridView, List<global::Android.Views.View>>();
+		static readonly Dictionary<string, int> ids = typeof(MobilePhotoKiosk.Droid.Resource.Id).GetFields().Where(f => f.FieldType == typeof(int)).ToDictionary(f => f.Name, f => (int)f.GetValue(null));
 
 		public string Print(Page top, bool modal, object question)
 		{
@@ -135,6 +140,11 @@ namespace Screen
 					Rows(collection, depth);
 					return;
 			}
+			if (element is View custom && ((IElementController)custom).LogicalChildren.Count == 0 && Render(custom) is global::Android.Widget.GridView grid)
+			{
+				Cells(grid, depth);
+				return;
+			}
 			if (tappable)
 			{
 				Line(depth, tap.TrimEnd());
@@ -211,6 +221,39 @@ namespace Screen
 				}
 				Line(depth, number);
 				Walk(view, depth + 1);
+			}
+		}
+
+		// A view drawn by the app's own renderer (ExportRenderer), made as the platform does, once per view.
+		global::Android.Views.View Render(View view)
+		{
+			if (natives.TryGetValue(view, out var native))
+				return native;
+			var type = Registrar.Registered.GetHandlerType(view.GetType());
+			if (type?.GetMethod("SetElement") == null || type.GetProperty("Control") == null)
+				return natives[view] = null;
+			var renderer = Activator.CreateInstance(type, (global::Android.Content.Context)MobilePhotoKiosk.Droid.MainActivity.Instance);
+			type.GetMethod("SetElement").Invoke(renderer, new object[] { view });
+			return natives[view] = (global::Android.Views.View)type.GetProperty("Control").GetValue(renderer);
+		}
+
+		void Cells(global::Android.Widget.GridView grid, int depth)
+		{
+			if (grid.Adapter == null)
+				return;
+			if (!cells.TryGetValue(grid, out var list))
+				cells[grid] = list = new List<global::Android.Views.View>();
+			for (int i = 0; i < grid.Adapter.Count; i++)
+			{
+				var cell = grid.Adapter.GetView(i, i < list.Count ? list[i] : null, grid);
+				if (i < list.Count)
+					list[i] = cell;
+				else
+					list.Add(cell);
+				var parts = ids.Select(id => cell.FindViewById(id.Value) as global::Android.Widget.ImageView)
+					.Where(image => image != null && image.Visibility == global::Android.Views.ViewStates.Visible)
+					.Select(image => ids.First(id => id.Value == image.Id).Key + (image.Bitmap == null ? "" : " " + image.Bitmap.Width + "x" + image.Bitmap.Height));
+				Line(depth, Number(new Target { Grid = grid, Cell = cell, Index = i }) + "item " + (i + 1) + ": " + string.Join(", ", parts));
 			}
 		}
 

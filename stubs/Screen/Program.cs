@@ -215,6 +215,11 @@ namespace Screen
 
 		static void Tap(Target target)
 		{
+			if (target.Grid != null)
+			{
+				target.Grid.PerformItemClick(target.Cell, target.Index, target.Index);
+				return;
+			}
 			if (target.List != null)
 			{
 				if (target.Group >= 0)

@@ -57,30 +57,35 @@ namespace Screen
 			{
 				if (ScreenHost.TryTake(out var action, 100))
 				{
-					try
-					{
-						action();
-					}
-					catch (TargetInvocationException e)
-					{
-						Console.WriteLine("unhandled exception: " + e.InnerException);
-					}
-					catch (Exception e)
-					{
-						Console.WriteLine("unhandled exception: " + e);
-					}
+					Run(action);
 					changed = true;
 					if ((DateTime.UtcNow - lastLook).TotalMilliseconds < 500)
 						continue;
 				}
 				if (changed || printAgain)
-					Look();
+					Run(Look);
 				changed = false;
 				lastLook = DateTime.UtcNow;
 				if (Volatile.Read(ref commandsWaiting) == 0)
 					idle.Set();
 			}
-			Look();
+			Run(Look);
+		}
+
+		static void Run(Action action)
+		{
+			try
+			{
+				action();
+			}
+			catch (TargetInvocationException e)
+			{
+				Console.WriteLine("unhandled exception: " + e.InnerException);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("unhandled exception: " + e);
+			}
 		}
 
 		/// <summary>The renderer's part: Appearing/Disappearing for the pages that came and went, then the page on top.</summary>

@@ -2,7 +2,6 @@ using System;
 using MobilePhotoKiosk.MvvmHelper;
 using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
-using Xamarin.Essentials;
 using MobilePhotoKiosk.HelperClass;
 
 namespace MobilePhotoKiosk.Views
@@ -115,7 +114,7 @@ namespace MobilePhotoKiosk.Views
 
         protected override void OnShow(BaseView sourceNavigation, ActionType type)
         {
-            DeviceDisplay.KeepScreenOn = true;
+            MobilePhotoKiosk.Droid.MainActivity.PreventScreenOff();
 
             base.OnShow(sourceNavigation, type);
             if (type == ActionType.Forward)
@@ -136,7 +135,7 @@ namespace MobilePhotoKiosk.Views
 
         protected override void OnDisappearing()
         {
-            DeviceDisplay.KeepScreenOn = false;
+            MobilePhotoKiosk.Droid.MainActivity.AllowScreenOff();
             base.OnDisappearing();
         }
     }

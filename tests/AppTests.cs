@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace MobilePhotoKiosk.Tests
+{
+	// The app's start path as a user runs it: the console screen (stubs/Screen) plays the device and
+	// starts MainActivity; the kiosk stand-in is KIOSK_SERVER (default 127.0.0.1:6091).
+	public class AppTests
+	{
+		static string kioskServer => Environment.GetEnvironmentVariable("KIOSK_SERVER") is string s && s.Trim().Length > 0 ? s : "127.0.0.1:6091";
+
+		[Fact]
+		public void StartShowsSplashThenWelcome()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int splash = screen.WaitFor("==== SplashView ====");
+				int welcome = screen.WaitFor("==== WelcomeView ====", splash);
+				Assert.Equal(0, screen.IndexOf("==== "));
+				Assert.True(welcome > splash);
+			}
+		}
+
+		[Fact]
+		public void KnownShopCodeListsTheShopsWorkstations()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int scanner = screen.OpenMainView();
+				screen.Send("type 1 1000");
+				// The workstations of shop 1000 in stubs/KioskServer/data/shops.json.
+				int online = screen.WaitFor("Online prints", scanner);
+				screen.WaitFor("Lab counter", scanner);
+				Assert.True(screen.WaitFor("Photo Lab: 1000", scanner) > online);
+			}
+		}
+
+		[Fact]
+		public void UnknownShopCodeIsRefusedAndTheScannerReturns()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int scanner = screen.OpenMainView();
+				screen.Send("type 1 9999");
+				int error = screen.WaitFor("==== ConnectionErrorView ====", scanner);
+				screen.WaitFor("rejected your request", error);
+				screen.Send("back");
+				int main = screen.WaitFor("==== MainView ====", error);
+				Assert.Contains("entry: \"9999\"", screen.Line(screen.WaitFor("entry:", main)));
+			}
+		}
+
+		[Fact]
+		public void StoppedServerLeadsToTheConnectionError()
+		{
+			var port = freePort();
+			using (var kiosk = startKioskServer(port))
+			using (var screen = new ScreenSession("127.0.0.1:" + port))
+			{
+				int scanner = screen.OpenMainView();
+				kiosk.Kill(true);
+				kiosk.WaitForExit();
+				screen.Send("type 1 1000");
+				int error = screen.WaitFor("==== ConnectionErrorView ====", scanner);
+				screen.WaitFor("not responding", error);
+			}
+		}
+
+		static int freePort()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		static Process startKioskServer(int port)
+		{
+			var info = new ProcessStartInfo("dotnet") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+			info.ArgumentList.Add(ScreenSession.Output("KioskServer"));
+			info.ArgumentList.Add("--urls");
+			info.ArgumentList.Add("http://127.0.0.1:" + port);
+			info.Environment["KIOSK_STATE_DIR"] = Directory.CreateTempSubdirectory("kiosk-state").FullName;
+			var process = Process.Start(info);
+			process.OutputDataReceived += (s, e) => { };
+			process.ErrorDataReceived += (s, e) => { };
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+			var until = DateTime.UtcNow.AddSeconds(60);
+			while (DateTime.UtcNow < until)
+			{
+				try
+				{
+					using (new TcpClient("127.0.0.1", port))
+						return process;
+				}
+				catch (SocketException)
+				{
+					Thread.Sleep(200);
+				}
+			}
+			process.Kill(true);
+			throw new TimeoutException("the kiosk stand-in did not start on port " + port);
+		}
+	}
+
+	// The console screen in its own process, with its own files folder and settings: commands go to
+	// its standard input, the printed pages are read from its output.
+	sealed class ScreenSession : IDisposable
+	{
+		readonly Process process;
+		readonly List<string> lines = new List<string>();
+		readonly string folder;
+
+		public ScreenSession(string kioskServer)
+		{
+			folder = Directory.CreateTempSubdirectory("app-screen").FullName;
+			var info = new ProcessStartInfo("dotnet") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			info.ArgumentList.Add(Output("Screen"));
+			info.Environment["KIOSK_SERVER"] = kioskServer;
+			info.Environment["ANDROID_FILES_DIR"] = Directory.CreateDirectory(Path.Combine(folder, "files")).FullName;
+			info.Environment["ANDROID_PHOTOS_DIR"] = Directory.CreateDirectory(Path.Combine(folder, "photos")).FullName;
+			info.Environment["SETTINGS_FILE"] = Path.Combine(folder, "settings.json");
+			process = Process.Start(info);
+			process.EnableRaisingEvents = true;
+			process.Exited += (s, e) => { lock (lines) Monitor.PulseAll(lines); };
+			process.OutputDataReceived += (s, e) => add(e.Data);
+			process.ErrorDataReceived += (s, e) => add(e.Data);
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+		}
+
+		/// <summary>The built output of a stubs/ project, in the configuration these tests were built in.</summary>
+		public static string Output(string project)
+		{
+			var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+			var root = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!File.Exists(Path.Combine(root.FullName, "MobilePhotoKiosk.sln")))
+				root = root.Parent;
+			return Path.Combine(root.FullName, "stubs", project, "bin", configuration, "net10.0", project + ".dll");
+		}
+
+		void add(string line)
+		{
+			if (line == null)
+				return;
+			lock (lines)
+			{
+				lines.Add(line);
+				Monitor.PulseAll(lines);
+			}
+		}
+
+		public void Send(string command)
+		{
+			process.StandardInput.WriteLine(command);
+			process.StandardInput.Flush();
+		}
+
+		public string Line(int index)
+		{
+			lock (lines)
+				return lines[index];
+		}
+
+		public int IndexOf(string text, int after = -1)
+		{
+			lock (lines)
+				return lines.FindIndex(after + 1, l => l.Contains(text));
+		}
+
+		/// <summary>The index of the first line after `after` that holds the text.</summary>
+		public int WaitFor(string text, int after = -1, int seconds = 90)
+		{
+			var until = DateTime.UtcNow.AddSeconds(seconds);
+			lock (lines)
+			{
+				while (true)
+				{
+					int index = lines.FindIndex(after + 1, l => l.Contains(text));
+					if (index >= 0)
+						return index;
+					var left = until - DateTime.UtcNow;
+					if (left <= TimeSpan.Zero || process.HasExited)
+						throw new Xunit.Sdk.XunitException("'" + text + "' not shown; the screen printed:\n" + string.Join("\n", lines));
+					Monitor.Wait(lines, left);
+				}
+			}
+		}
+
+		/// <summary>Welcome's "Tap to start" (skipping an optional update) up to the main view's scanner pane.</summary>
+		public int OpenMainView()
+		{
+			int welcome = WaitFor("==== WelcomeView ====");
+			WaitFor("Tap to start", welcome);
+			Send("tap 4");
+			var until = DateTime.UtcNow.AddSeconds(60);
+			while (IndexOf("enter your Photo Lab code.", welcome) < 0 && DateTime.UtcNow < until)
+			{
+				int question = IndexOf("? Update Available", welcome);
+				if (question >= 0)
+				{
+					Send("answer no");
+					welcome = question;
+				}
+				Thread.Sleep(200);
+			}
+			return WaitFor("enter your Photo Lab code.", welcome);
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				if (!process.HasExited)
+				{
+					Send("quit");
+					if (!process.WaitForExit(5000))
+						process.Kill(true);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			process.Dispose();
+			try
+			{
+				Directory.Delete(folder, true);
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+}

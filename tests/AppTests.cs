@@ -28,19 +28,7 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
-		[Fact]
-		public void KnownShopCodeListsTheShopsWorkstations()
-		{
-			using (var screen = new ScreenSession(kioskServer))
-			{
-				int scanner = screen.OpenMainView();
-				screen.Send("type 1 1000");
-				// The workstations of shop 1000 in stubs/KioskServer/data/shops.json.
-				int online = screen.WaitFor("Online prints", scanner);
-				screen.WaitFor("Lab counter", scanner);
-				Assert.True(screen.WaitFor("Photo Lab: 1000", scanner) > online);
-			}
-		}
+		// A known shop code listing its workstations: ScreenTests.FromTheStartATypedShopCodeListsTheShopsWorkstations.
 
 		[Fact]
 		public void UnknownShopCodeIsRefusedAndTheScannerReturns()

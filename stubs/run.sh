@@ -18,9 +18,7 @@ export SETTINGS_FILE=${SETTINGS_FILE:-$PHONE/settings.json}
 mkdir -p "$RUN_DIR" "$ANDROID_FILES_DIR" "$ANDROID_PHOTOS_DIR"
 cp -rn "$STUBS/photos/." "$ANDROID_PHOTOS_DIR/"
 
-started=
 if [ -f "$STUBS/servers.sh" ] && ! ls "$RUN_DIR"/*.pid >/dev/null 2>&1; then
-	started=yes
 	trap 'bash "$STUBS/servers.sh" stop >/dev/null' EXIT
 	bash "$STUBS/servers.sh" start
 fi

@@ -35,6 +35,8 @@ namespace Screen
 			ScreenHost.Post(Start);
 			new Thread(ReadCommands) { IsBackground = true }.Start();
 			RunMainThread();
+			// the app's own threads (connectivity checks, timers) would keep the process alive
+			Environment.Exit(0);
 			return 0;
 		}
 

@@ -22,6 +22,7 @@ namespace MelnoLia.Platform.Droid
         public GalleryDroid(NoticeException noticeExc) : base(noticeExc)
         {
             Instance = this;
+            ForceRefresh = true;
         }
 
         static string LibraryPath => Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).Path;

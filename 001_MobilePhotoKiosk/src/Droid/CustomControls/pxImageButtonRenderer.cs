@@ -10,6 +10,8 @@ using Android.Views;
 using Android.Graphics.Drawables;
 using Java.Lang;
 
+[assembly: ExportRenderer(typeof(pxImageButton), typeof(pxImageButtonRenderer))]
+
 namespace MobilePhotoKiosk.Droid.CustomControls
 {
 	public class pxImageButtonRenderer : ButtonRenderer

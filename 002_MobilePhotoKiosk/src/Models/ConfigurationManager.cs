@@ -244,6 +244,7 @@ namespace MobilePhotoKiosk.Models
                         }
 
                         workstation.Coupons = await ServerManager.Instance.GetCoupons( workstation.Id );
+                        workstation.PlainPassword = Crypto.DecryptAes(workstation.PasswordHash);
                     }
                 }
 

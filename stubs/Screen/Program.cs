@@ -46,7 +46,25 @@ namespace Screen
 			MessagingCenter.Subscribe<Page, AlertArguments>(activity, Page.AlertSignalName, (page, alert) => questions.Add(alert));
 			MessagingCenter.Subscribe<Page, ActionSheetArguments>(activity, Page.ActionSheetSignalName, (page, sheet) => questions.Add(sheet));
 			MessagingCenter.Subscribe<Page, PromptArguments>(activity, Page.PromptSignalName, (page, prompt) => questions.Add(prompt));
+			ScreenHost.Application.DescendantAdded += WebViewAdded;
 			ScreenHost.Application.SendStart();
+		}
+
+		/// <summary>A web view loads its address as a device's does: Navigating, then (unless cancelled) Navigated; the addresses are outside pages not served here, so the load fails.</summary>
+		static void WebViewAdded(object sender, ElementEventArgs e)
+		{
+			if (e.Element is WebView web)
+				web.PropertyChanged += (s, p) =>
+				{
+					if (p.PropertyName == WebView.SourceProperty.PropertyName && web.Source is UrlWebViewSource source)
+						ScreenHost.Post(() =>
+						{
+							var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, source.Url);
+							web.SendNavigating(navigating);
+							if (!navigating.Cancel)
+								web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, source.Url, WebNavigationResult.Failure));
+						});
+				};
 		}
 
 		static void RunMainThread()

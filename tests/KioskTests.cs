@@ -1,9 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Security.Cryptography;
 using System.ServiceModel;
-using System.Text;
 using System.Threading.Tasks;
 using MelnoLia.CosmosDb.Alvarix;
 using MelnoLia.CosmosDb.Helpers;
@@ -13,7 +11,7 @@ using Xunit;
 
 namespace MobilePhotoKiosk.Tests
 {
-	// Through CommandServiceManager against the kiosk stand-in (stubs/KioskServer, KIOSK_SERVER or 127.0.0.1:6091).
+	// Through CommandServiceManager, with the app's hash (Crypto.CalculateHash), against the kiosk stand-in (stubs/KioskServer, KIOSK_SERVER or 127.0.0.1:6091).
 	public class KioskTests
 	{
 		const string Device = "kiosk-test-device";
@@ -23,10 +21,9 @@ namespace MobilePhotoKiosk.Tests
 			CommandServiceManager.Initialize("127.0.0.1:6091", "ALVARIX");
 		}
 
-		// As the app's Crypto.CalculateHash (002), same salt text.
 		static string hash(params string[] values)
 		{
-			return Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes("<HASH_SALT>" + string.Join(";", values))));
+			return MobilePhotoKiosk.HelperClass.Crypto.CalculateHash(values);
 		}
 
 		// As ServerManager.EstablishConnectionToServer (002).

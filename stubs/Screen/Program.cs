@@ -35,6 +35,8 @@ namespace Screen
 			ScreenHost.Post(Start);
 			new Thread(ReadCommands) { IsBackground = true }.Start();
 			RunMainThread();
+			// as the device ends the app's process: its own threads (the connectivity checker, the payment watcher) end with it
+			Environment.Exit(0);
 			return 0;
 		}
 

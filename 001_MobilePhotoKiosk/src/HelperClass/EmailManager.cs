@@ -48,6 +48,8 @@ namespace MobilePhotoKiosk.HelperClass
 
         public async void EmailException(Exception e, string message)
         {
+            // The gallery may call from any thread; the report is shown on the page on top.
+            await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => CurrentPage?.DisplayAlert(message, formatMessage(Factory.DeviceInstance.DeviceId(), e, message), "OK") ?? System.Threading.Tasks.Task.CompletedTask);
         }
     }
 }

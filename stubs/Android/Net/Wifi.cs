@@ -1,5 +1,5 @@
 // Stands in for Mono.Android's Android.Net.Wifi.WifiManager/WifiInfo: the phone's Wi-Fi connection, taken
-// from this machine's first IPv4 address that is up (ANDROID_SSID names the network).
+// from this machine's first IPv4 address that is up, loopback last (ANDROID_SSID names the network).
 using System;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -20,7 +20,8 @@ namespace Android.Net.Wifi
 			get
 			{
 				var address = NetworkInterface.GetAllNetworkInterfaces()
-					.Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+					.Where(n => n.OperationalStatus == OperationalStatus.Up)
+					.OrderBy(n => n.NetworkInterfaceType == NetworkInterfaceType.Loopback)
 					.SelectMany(n => n.GetIPProperties().UnicastAddresses)
 					.Select(a => a.Address)
 					.FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork);

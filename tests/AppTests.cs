@@ -61,7 +61,7 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
-		static int freePort()
+		internal static int freePort()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
@@ -70,7 +70,7 @@ namespace MobilePhotoKiosk.Tests
 			return port;
 		}
 
-		static Process startKioskServer(int port)
+		internal static Process startKioskServer(int port)
 		{
 			var info = new ProcessStartInfo("dotnet") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			info.ArgumentList.Add(ScreenSession.Output("KioskServer"));

@@ -10,11 +10,8 @@ using Xunit;
 
 namespace MobilePhotoKiosk.Tests
 {
-	// Xamarin.Forms and the app keep static state.
-	[CollectionDefinition("App in process", DisableParallelization = true)]
-	public class AppInProcessCollection { }
-
-	[Collection("App in process")]
+	// Xamarin.Forms and the app keep static state: one collection with ShopTests and OrderTests.
+	[Collection("app")]
 	public class ConnectivityTests
 	{
 		// The gallery's error callback, as Factory hands it on: the report goes to the page on top,
@@ -34,8 +31,9 @@ namespace MobilePhotoKiosk.Tests
 				Factory.emailManager = new EmailManager();
 				new GalleryDroid(Factory.emailManager.EmailException).NoticeExc(new Exception("A", new InvalidOperationException("B", new IOException("C"))), "Gallery enumeration error");
 				Assert.Null(alert);
-				Assert.True(ScreenHost.TryTake(out var action, 5000));
-				action();
+				for (var until = DateTime.UtcNow.AddSeconds(5); alert == null && DateTime.UtcNow < until; )
+					if (ScreenHost.TryTake(out var action, 100))
+						action();
 				Assert.Equal("Gallery enumeration error", alert.Title);
 				Assert.Contains("\r\nDevice: " + Factory.DeviceInstance.DeviceId() + "\r\nMessage: Gallery enumeration error\r\n------\r\nMAIN: A\r\nINNER: B\r\nINNER: C\r\nSTACK:", alert.Message);
 			}

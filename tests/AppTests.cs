@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -59,6 +60,63 @@ namespace MobilePhotoKiosk.Tests
 				int error = screen.WaitFor("==== ConnectionErrorView ====", scanner);
 				screen.WaitFor("not responding", error);
 			}
+		}
+
+		// Pickers that the app opens by code show as the device's picker dialog: the photo quantity, a product option.
+		[Fact]
+		public void QuantityChosenInThePickerDialogGoesToTheBasket()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int photos = openFamilyPhotos(screen, openTenByFifteen(screen));
+				screen.Send("tap " + screen.Number("quantity1_singleAdd.png", photos));
+				int dialog = screen.WaitFor("open picker: 1 | 2 | 3", photos);
+				screen.Send("pick " + screen.Number("open picker", dialog - 1) + " 3");
+				int three = screen.WaitFor("quantity3_singleAdd.png", dialog);
+				screen.Send("tap " + screen.Number("item 1:", dialog));
+				screen.Send("tap " + screen.Number("button: Add to basket", three));
+				int basket = screen.WaitFor("==== BasketPreviewView ====", three);
+				screen.WaitFor("quantity3_singleAdd.png", basket);
+				screen.WaitFor("2.67 zł", basket);
+			}
+		}
+
+		[Fact]
+		public void MatteChosenForAPrintAddsItsPriceToTheBasketLine()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int details = openTenByFifteen(screen);
+				screen.Send("tap " + screen.Number("button: Glossy", details));
+				int dialog = screen.WaitFor("open picker: Glossy", details);
+				screen.Send("pick " + screen.Number("open picker", dialog - 1) + " Matte");
+				int matte = screen.WaitFor("button: Matte", dialog);
+				int photos = openFamilyPhotos(screen, matte);
+				screen.Send("tap " + screen.Number("item 1:", photos));
+				screen.Send("tap " + screen.Number("button: Add to basket", photos));
+				int basket = screen.WaitFor("==== BasketPreviewView ====", photos);
+				screen.WaitFor("0.99 zł", basket);
+			}
+		}
+
+		// Shop 1000, "Online prints", "Prints": the 10x15 product page.
+		static int openTenByFifteen(ScreenSession screen)
+		{
+			int main = screen.OpenMainView();
+			screen.Send("type 1 1000");
+			screen.Send("row " + screen.Number("Online prints", main));
+			int products = screen.WaitFor("==== ProductsView ====", main);
+			screen.Send("row " + screen.Number("Classic photo prints", products));
+			return screen.WaitFor("==== ProductDetailsView ====", products);
+		}
+
+		static int openFamilyPhotos(ScreenSession screen, int details)
+		{
+			screen.Send("tap " + screen.Number("button: Choose photos", details));
+			int albums = screen.WaitFor("==== AlbumsView ====", details);
+			screen.Send("row " + screen.Number("Family", albums));
+			int photos = screen.WaitFor("==== PhotosView ====", albums);
+			return screen.WaitFor("button: Add to basket", screen.WaitFor("item 2:", photos));
 		}
 
 		internal static int freePort()
@@ -116,6 +174,9 @@ namespace MobilePhotoKiosk.Tests
 			info.Environment["KIOSK_SERVER"] = kioskServer;
 			info.Environment["ANDROID_FILES_DIR"] = Directory.CreateDirectory(Path.Combine(folder, "files")).FullName;
 			info.Environment["ANDROID_PHOTOS_DIR"] = Directory.CreateDirectory(Path.Combine(folder, "photos")).FullName;
+			var photos = Path.Combine(Path.GetDirectoryName(Output("Screen")), "..", "..", "..", "..", "photos");
+			foreach (var file in Directory.GetFiles(photos, "*", SearchOption.AllDirectories))
+				File.Copy(file, Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "photos", Path.GetFileName(Path.GetDirectoryName(file)))).FullName, Path.GetFileName(file)));
 			info.Environment["SETTINGS_FILE"] = Path.Combine(folder, "settings.json");
 			process = Process.Start(info);
 			process.EnableRaisingEvents = true;
@@ -182,6 +243,16 @@ namespace MobilePhotoKiosk.Tests
 					Monitor.Wait(lines, left);
 				}
 			}
+		}
+
+		/// <summary>The number of the element on the first line after `after` that holds the text, or of the list row it stands in.</summary>
+		public string Number(string text, int after = -1)
+		{
+			int index = WaitFor(text, after);
+			lock (lines)
+				while (!Regex.IsMatch(lines[index], @"^\s*\[\d+\]"))
+					index--;
+			return Regex.Match(Line(index), @"\[(\d+)\]").Groups[1].Value;
 		}
 
 		/// <summary>Welcome's "Tap to start" (skipping an optional update) up to the main view's scanner pane.</summary>

@@ -1,7 +1,7 @@
 /*
  * The console screen's picture of the page on top: its title, numbered interactive elements (buttons,
  * tappable views, entries, pickers, switches, list rows built from their templates), labels' texts,
- * images' sources, a web view's address and the question waiting for an answer.
+ * images' sources, a web view's address, an open picker dialog and the question waiting for an answer.
  */
 using System;
 using System.Collections.Generic;
@@ -36,7 +36,7 @@ namespace Screen
 		readonly Dictionary<global::Android.Widget.GridView, List<global::Android.Views.View>> cells = new Dictionary<global::Android.Widget.GridView, List<global::Android.Views.View>>();
 		static readonly Dictionary<string, int> ids = typeof(MobilePhotoKiosk.Droid.Resource.Id).GetFields().Where(f => f.FieldType == typeof(int)).ToDictionary(f => f.Name, f => (int)f.GetValue(null));
 
-		public string Print(Page top, bool modal, object question)
+		public string Print(Page top, bool modal, object question, Picker dialog)
 		{
 			text.Clear();
 			Targets.Clear();
@@ -48,6 +48,8 @@ namespace Screen
 				Line(0, Number(new Target { Element = item }) + "toolbar: " + item.Text);
 			foreach (var child in ((IElementController)top).LogicalChildren)
 				Walk(child, 0);
+			if (dialog != null)
+				Line(0, Number(new Target { Element = dialog }) + "open picker" + (string.IsNullOrEmpty(dialog.Title) ? "" : " (" + dialog.Title + ")") + ": " + string.Join(" | ", dialog.Items) + "  (pick " + Targets.Count + " ITEM, or back)");
 			if (question != null)
 				text.AppendLine(Question(question));
 			return text.ToString();
@@ -224,8 +226,8 @@ namespace Screen
 			}
 		}
 
-		// A view drawn by the app's own renderer (ExportRenderer), made as the platform does, once per view.
-		global::Android.Views.View Render(View view)
+		// A view drawn by a renderer (the app's own by ExportRenderer, or a picker's), made as the platform does, once per view.
+		public global::Android.Views.View Render(View view)
 		{
 			if (natives.TryGetValue(view, out var native))
 				return native;

@@ -49,6 +49,11 @@ namespace Screen
 			MessagingCenter.Subscribe<Page, ActionSheetArguments>(activity, Page.ActionSheetSignalName, (page, sheet) => questions.Add(sheet));
 			MessagingCenter.Subscribe<Page, PromptArguments>(activity, Page.PromptSignalName, (page, prompt) => questions.Add(prompt));
 			ScreenHost.Application.DescendantAdded += WebViewAdded;
+			ScreenHost.Application.DescendantAdded += (sender, e) =>
+			{
+				if (e.Element is Picker picker)
+					printer.Render(picker);
+			};
 			ScreenHost.Application.SendStart();
 		}
 
@@ -127,7 +132,7 @@ namespace Screen
 				page.IsPlatformEnabled = true;
 				page.SendAppearing();
 			}
-			string picture = printer.Print(now.Last(), modals.Count > 0, questions.FirstOrDefault());
+			string picture = printer.Print(now.Last(), modals.Count > 0, questions.FirstOrDefault(), PickerRenderer.OpenDialog);
 			if (picture != lastPrinted || printAgain)
 				Console.Write(picture);
 			lastPrinted = picture;
@@ -203,6 +208,11 @@ namespace Screen
 						Answer("no");
 						return;
 					}
+					if (PickerRenderer.OpenDialog != null)
+					{
+						PickerRenderer.CloseDialog(-1);
+						return;
+					}
 					Back(app);
 					return;
 				case "scan":
@@ -228,6 +238,11 @@ namespace Screen
 			}
 			var target = printer.Targets[n - 1];
 			string argument = words.Length > 2 ? words[2] : "";
+			if (PickerRenderer.OpenDialog != null && (verb != "pick" || target.Element != PickerRenderer.OpenDialog))
+			{
+				Console.WriteLine("a picker is open: pick in it, or back");
+				return;
+			}
 			if (target.Element is VisualElement visual && !visual.IsEnabled)
 				Console.WriteLine(n + " is disabled");
 			else if (verb == "type")
@@ -315,11 +330,14 @@ namespace Screen
 				Console.WriteLine("not a picker");
 				return;
 			}
-			int index = picker.Items.IndexOf(picker.Items.FirstOrDefault(i => string.Equals(i, item, StringComparison.OrdinalIgnoreCase)));
+			int index = picker.Items.IndexOf(picker.Items.FirstOrDefault(i => string.Equals(i, item, StringComparison.OrdinalIgnoreCase))
+				?? picker.Items.FirstOrDefault(i => i != null && i.StartsWith(item, StringComparison.OrdinalIgnoreCase)));
 			if (index < 0 && int.TryParse(item, out int number) && number >= 1 && number <= picker.Items.Count)
 				index = number - 1;
 			if (index < 0)
 				Console.WriteLine("no such item: " + item);
+			else if (picker == PickerRenderer.OpenDialog)
+				PickerRenderer.CloseDialog(index);
 			else
 				picker.SelectedIndex = index;
 		}

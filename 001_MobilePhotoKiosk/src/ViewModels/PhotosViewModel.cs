@@ -366,6 +366,7 @@ namespace MobilePhotoKiosk.ViewModels
                     }
                     Guid groupId = Guid.NewGuid();
 
+                    string optionCodes = Basket.Instance.CurrentProduct.EnabledOptions?.Count > 0 ? string.Join(",", Basket.Instance.CurrentProduct.EnabledOptions.Select(o => o.CurrentItem.Code)) : null;
                     bool firstFounded = false;
                     foreach (var photo in Photos.Where(p => p.IsSelected))
 					{
@@ -376,19 +377,19 @@ namespace MobilePhotoKiosk.ViewModels
                             if (allMultiPhotosSelected)
                             {
                                 var isFirst = MultiPositions.First() == photo.PositionNameIfNeeded;
-                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, isFirst, null, DefaultQuantity);
+                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, isFirst, optionCodes, DefaultQuantity);
                                 photo.PositionNameIfNeeded = string.Empty;
                                 firstFounded |= isFirst;
                             }
                             else
                             {
-                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, !firstFounded, null, DefaultQuantity);
+                                Basket.Instance.AddNewMultiPhotoItem(photo, groupId, photo.PositionNameIfNeeded, !firstFounded, optionCodes, DefaultQuantity);
                                 photo.PositionNameIfNeeded = string.Empty;
                                 firstFounded = true;
                             }
 
                         }
-                        else Basket.Instance.AddNewItem(photo, null, DefaultQuantity);
+                        else Basket.Instance.AddNewItem(photo, optionCodes, DefaultQuantity);
 						photo.InBasketUsed++;
 						photo.IsSelected = false;
 					}

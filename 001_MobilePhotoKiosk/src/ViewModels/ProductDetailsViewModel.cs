@@ -25,6 +25,7 @@ namespace MobilePhotoKiosk.ViewModels
         #endregion
 
         public event EventHandler RefreshScrollView;
+        public event EventHandler RefreshProductOptions;
 
         #region Constructor
 
@@ -60,6 +61,8 @@ namespace MobilePhotoKiosk.ViewModels
                 }
                 ClearSelectionBackground.Execute(null);
                 this.RefreshAllBindings();
+                if (this.product != null)
+                    this.RefreshProductOptions?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -92,6 +95,8 @@ namespace MobilePhotoKiosk.ViewModels
         public string MinimalPriceWithCurrencyInfo => Product?.MinimalPriceWithCurrencyInfo;
 
         public string PricesTitle => LocalLng.ProductDetails.PriceList;
+
+        public string ProductOptionTitle => LocalLng.ProductDetails.ProductOptions;
 
         public bool ShowVariants => Product?.Parent?.Type == GroupType.Initial;
 
@@ -158,6 +163,12 @@ namespace MobilePhotoKiosk.ViewModels
         public string ChoosePhotosButton => LocalLng.ProductDetails.SelectPhotoButton;
 
         #endregion
+
+        public void RefreshPriceList()
+        {
+            this.forceRefreshPriceList = true;
+            this.RaisePropertyChanged(() => Prices);
+        }
 
         #endregion
 

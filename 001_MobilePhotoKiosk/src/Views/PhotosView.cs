@@ -106,7 +106,8 @@ namespace MobilePhotoKiosk.Views
             positionPicker.SetBinding(Picker.ItemsSourceProperty, "MultiPositions");
             positionPicker.SelectedIndexChanged += (sender, e) =>
             {
-                ViewModel.SetPositionName((string)positionPicker.SelectedItem);
+                // after the picker's own change: the new positions list resets its items (and index) again
+                Device.BeginInvokeOnMainThread(() => ViewModel.SetPositionName((string)positionPicker.SelectedItem));
             };
 
             positionPicker.Unfocused += (sender, args) =>

@@ -57,15 +57,15 @@ namespace MobilePhotoKiosk.Views
 			Label titleLabel = UIManager.BaseTitleLabel();
 			titleLabel.SetBinding(Label.TextProperty, (ProductDetailsViewModel t) => t.GroupTitle);
 
-			ImageButton backButton = UIManager.BackButton();
-			backButton.SetBinding(ImageButton.SourceProperty, BaseViewModel.BackButtonImagePropertyName);
+			pxImageButton backButton = UIManager.BackButton();
+			backButton.SetBinding(pxImageButton.SourceProperty, BaseViewModel.BackButtonImagePropertyName);
 			backButton.Clicked += (sender, e) =>
 			ViewModel.BackCommand.Execute(null);
 
-			ImageButton basketButton = UIManager.BackButton();
+			pxImageButton basketButton = UIManager.BackButton();
 			basketButton.HorizontalOptions = LayoutOptions.End;
 			basketButton.Margin = new Thickness(0f,0f,30f,0f);
-			basketButton.SetBinding(ImageButton.SourceProperty, BaseViewModel.BasketButtonImagePropertyName);
+			basketButton.SetBinding(pxImageButton.SourceProperty, BaseViewModel.BasketButtonImagePropertyName);
 			basketButton.Clicked += (sender, e) =>
 			ViewModel.BasketCommand.Execute(null);
 

@@ -33,6 +33,8 @@ namespace MobilePhotoKiosk.Models
             this.Photo = photo;
             LocalGroupId = Guid.NewGuid();
   	        this.Product = (Product) product;
+            if (this.Product?.EnabledOptions != null)
+                this.AdditionalOption.AddRange(this.Product.EnabledOptions.Select(o => o.CurrentItem));
             IsObligatoryElement = isObligatory;
             IsNoPhotoElement = (photo == null);
 

@@ -4,23 +4,14 @@ using System.Linq;
 
 using Xamarin.Forms;
 
-using FFImageLoading;
-using FFImageLoading.Forms;
-
-using MelnoLia.Forms.CustomControls;
 using SkiaSharp;
-using SkiaSharp.Views.Forms;
-
-using MelnoLia.Forms.Localization;
 
 using MobilePhotoKiosk.HelperClass;
 using MobilePhotoKiosk.ViewModels;
 using MobilePhotoKiosk.MvvmHelper;
 using MobilePhotoKiosk.CustomControls.CustomPicker;
 using MobilePhotoKiosk.Views;
-using MelnoLia.Forms.CustomControls.Dialog;
 using Platform.Service.CommandService;
-using MobilePhotoKiosk.Service;
 using MobilePhotoKiosk.View;
 
 namespace MobilePhotoKiosk.Views

@@ -1,5 +1,6 @@
 // Stands in for Xamarin.Forms.Platform.Android (the Android renderer layer of Xamarin.Forms): the renderer
-// base classes, the button renderer, the image source handlers, ColorExtensions and ExportRendererAttribute.
+// base classes, the button and picker renderers, the image source handlers, ColorExtensions and
+// ExportRendererAttribute.
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -9,6 +10,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using AContext = Android.Content.Context;
 using ABitmap = Android.Graphics.Bitmap;
+
+[assembly: ExportRenderer(typeof(Picker), typeof(Xamarin.Forms.Platform.Android.PickerRenderer))]
 
 namespace Xamarin.Forms
 {
@@ -106,6 +109,59 @@ namespace Xamarin.Forms.Platform.Android
 			base.OnElementChanged(e);
 			if (e.NewElement != null && Control == null)
 				SetNativeControl(new global::Android.Widget.Button(Context));
+		}
+	}
+
+	/// <summary>
+	/// A picker's text field: a click on it, or the element's Focus(), opens the picker dialog (OpenDialog, which
+	/// the console screen shows); CloseDialog chooses an item or none and the element loses its focus.
+	/// </summary>
+	public class PickerRenderer : ViewRenderer<Picker, global::Android.Widget.EditText>
+	{
+		public PickerRenderer(AContext context) : base(context)
+		{
+		}
+
+		public static Picker OpenDialog { get; private set; }
+
+		protected override void OnElementChanged(ElementChangedEventArgs<Picker> e)
+		{
+			base.OnElementChanged(e);
+			if (e.OldElement != null)
+				e.OldElement.FocusChangeRequested -= OnFocusChangeRequested;
+			if (e.NewElement == null)
+				return;
+			if (Control == null)
+			{
+				SetNativeControl(new global::Android.Widget.EditText(Context));
+				Control.Click += (sender, args) => Open();
+			}
+			e.NewElement.FocusChangeRequested += OnFocusChangeRequested;
+		}
+
+		void OnFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e)
+		{
+			if (e.Focus)
+				Open();
+			else if (OpenDialog == Element)
+				CloseDialog(-1);
+			e.Result = true;
+		}
+
+		void Open()
+		{
+			OpenDialog = Element;
+			((IElementController)Element).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+		}
+
+		/// <summary>Closes the open dialog with the item at index chosen, or none (-1).</summary>
+		public static void CloseDialog(int index)
+		{
+			var picker = OpenDialog;
+			OpenDialog = null;
+			if (index >= 0)
+				((IElementController)picker).SetValueFromRenderer(Picker.SelectedIndexProperty, index);
+			((IElementController)picker).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
 		}
 	}
 

@@ -1,5 +1,5 @@
 // Stands in for Mono.Android's Android.Views.View, ViewGroup, MotionEvent and their enums: a tree of
-// views with ids, layout sizes, padding, background and visibility, as the renderers set them.
+// views with ids, layout sizes, padding, background, visibility and clicks, as the renderers set them.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -45,6 +45,14 @@ namespace Android.Views
 		public int PaddingTop { get; private set; }
 		public int PaddingRight { get; private set; }
 		public int PaddingBottom { get; private set; }
+
+		public event EventHandler Click;
+
+		public bool PerformClick()
+		{
+			Click?.Invoke(this, EventArgs.Empty);
+			return Click != null;
+		}
 
 		public virtual View FindViewById(int id)
 		{

@@ -1,5 +1,5 @@
 // Stands in for Mono.Android's Android.Widget views the renderers build: GridView with its adapter and
-// item clicks, LinearLayout, ImageView and Button.
+// item clicks, LinearLayout, ImageView, Button and EditText.
 using System;
 using Android.Content;
 using Android.Views;
@@ -142,6 +142,13 @@ namespace Android.Widget
 	public class Button : View
 	{
 		public Button(Context context) : base(context)
+		{
+		}
+	}
+
+	public class EditText : View
+	{
+		public EditText(Context context) : base(context)
 		{
 		}
 	}

@@ -42,6 +42,13 @@ namespace MobilePhotoKiosk.Tests
 			Assert.Equal("en", Lng.CurrentResource.Culture.ToString());
 			Assert.Equal("Albums", (string)LocalLng.Album.Title);
 
+			// the app's switch (a workstation's language): a specific code finds its language's file, else the default
+			Language.Reinitialize();
+			Language.SwitchLanguage("de-DE");
+			Assert.Equal("Alben", (string)LocalLng.Album.Title);
+			Language.SwitchLanguage("xx-XX");
+			Assert.Equal("en", Language.CurrentLng);
+
 			Directory.Delete(folder, true);
 		}
 	}

@@ -88,7 +88,7 @@ namespace MobilePhotoKiosk.Languages
         /// </summary>
         public static void SwitchLanguage(string isoCode)
         {
-            Lng.SwitchLanguage(isoCode);
+            Lng.SwitchLanguage(MelnoLia.Platform.Core.Device.GetLanguageCode(isoCode, SupportedLanguages, isoCode));
             CurrentLng = Lng.CurrentResource.Culture.ToString();
         }
 

@@ -13,6 +13,7 @@ using MobilePhotoKiosk.Models;
 using MobilePhotoKiosk.ViewModels;
 using MobilePhotoKiosk.Views;
 using Platform.Service.CommandService;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -162,6 +163,27 @@ namespace MobilePhotoKiosk.Tests
 			pump(() => screen.Messages.Count > 0);
 			Assert.Equal(LocalLng.Checkout.MinimumOrderValueForCoupon, screen.Messages.Single());
 			Assert.Equal("-0.00 zł", model.DiscountValue.Replace(',', '.'));
+		}
+
+		// the map page's link to a picked point, as ParcelPointSelectView hands it over; gives the point read from Cosmos
+		static ParcelPoint pickParcelPoint(string id)
+		{
+			basket(true);
+			var model = new ParcelPointSelectViewModel { Operator = MelnoLia.CosmosDb.Alvarix.ParcelPointOperator.InPost };
+			bool back = false;
+			model.NavigationPopAsync += () => back = true;
+			model.Navigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, null, "https://shop-services.example/services/InpostPaczkomatySelected/" + id, WebNavigationResult.Failure));
+			pump(() => back);
+			return model.Point;
+		}
+
+		[Fact]
+		public void TheMapPagesLinkToAPointOfTheStandInGivesThatPointAndToAnUnknownIdNone()
+		{
+			var point = pickParcelPoint("KRA01M");
+			Assert.Equal("KRA01M", point.PointID);
+			Assert.Equal("31-019 Kraków", point.AddressLine2);
+			Assert.Null(pickParcelPoint("NOSUCH1"));
 		}
 
 		// checkout, then the upload as PrintingProgressView starts it; gives the order's history entry

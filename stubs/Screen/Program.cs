@@ -19,7 +19,7 @@ namespace Screen
 {
 	static class Program
 	{
-		const string Help = "commands: tap N | type N TEXT | pick N ITEM | row N | back | answer yes|no|TEXT | scan CODE | wait S | sleep | resume | quit";
+		const string Help = "commands: tap N | type N TEXT | pick N ITEM | row N | back | answer yes|no|TEXT | scan CODE | open URL | wait S | sleep | resume | quit";
 
 		static readonly PagePrinter printer = new PagePrinter();
 		static readonly List<object> questions = new List<object>();
@@ -52,21 +52,24 @@ namespace Screen
 			ScreenHost.Application.SendStart();
 		}
 
-		/// <summary>A web view loads its address as a device's does: Navigating, then (unless cancelled) Navigated; the addresses are outside pages not served here, so the load fails.</summary>
+		/// <summary>A web view loads the address that the app sets (Load).</summary>
 		static void WebViewAdded(object sender, ElementEventArgs e)
 		{
 			if (e.Element is WebView web)
 				web.PropertyChanged += (s, p) =>
 				{
 					if (p.PropertyName == WebView.SourceProperty.PropertyName && web.Source is UrlWebViewSource source)
-						ScreenHost.Post(() =>
-						{
-							var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, source.Url);
-							web.SendNavigating(navigating);
-							if (!navigating.Cancel)
-								web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, source.Url, WebNavigationResult.Failure));
-						});
+						ScreenHost.Post(() => Load(web, source));
 				};
+		}
+
+		/// <summary>A web view loads an address as a device's does: Navigating, then (unless cancelled) Navigated; the addresses are outside pages not served here, so the load fails.</summary>
+		static void Load(WebView web, UrlWebViewSource source)
+		{
+			var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, source.Url);
+			web.SendNavigating(navigating);
+			if (!navigating.Cancel)
+				web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, source.Url, WebNavigationResult.Failure));
 		}
 
 		static void RunMainThread()
@@ -209,6 +212,13 @@ namespace Screen
 					var scanner = Find<ZXingScannerView>(shown.LastOrDefault());
 					if (scanner == null || !scanner.RaiseScanResult(new ZXing.Result(rest, null, null, ZXing.BarcodeFormat.QR_CODE)))
 						Console.WriteLine("no scanner is scanning on this page");
+					return;
+				case "open":
+					var web = Find<WebView>(shown.LastOrDefault());
+					if (web == null)
+						Console.WriteLine("no web view on this page");
+					else
+						Load(web, new UrlWebViewSource { Url = rest });
 					return;
 			}
 			if (verb != "tap" && verb != "row" && verb != "type" && verb != "pick")

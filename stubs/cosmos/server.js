@@ -2,7 +2,8 @@
 // DocumentDB SDK 2.11.6 needs from it: an answer to its query-plan request, http in the
 // advertised endpoints, queries scoped to the partition of the x-ms-documentdb-partitionkey
 // header, and 404 for a missing document. Creates the database and collections of 003's
-// AlvarixCosmosDb (AlvarixCosmosConnectionSettings) at start. Data is kept in memory.
+// AlvarixCosmosDb (AlvarixCosmosConnectionSettings) at start, with the InPost parcel points of
+// parcel-points.json. Data is kept in memory.
 // Usage: node server.js [--host 127.0.0.1] [--port 8081]
 "use strict";
 const { AsyncLocalStorage } = require("async_hooks");
@@ -12,6 +13,7 @@ const itemsModule = require(lib + "account/items");
 const queryDocuments = require(lib + "handler/query-documents");
 const readDocument = require(lib + "handler/read-document");
 const { default: partitionHeader, parsePartitionKey } = require(lib + "utils/get-partition-from-header");
+const parcelPoints = require("./parcel-points.json");
 
 const DATABASE = "PixelDB";
 const COLLECTIONS = {
@@ -37,6 +39,8 @@ accountModule.default = class extends Account {
 		const database = this.database(DATABASE);
 		for (const [id, path] of Object.entries(COLLECTIONS))
 			database.collections.create({ id, partitionKey: { paths: [path], kind: "Hash" } });
+		for (const point of parcelPoints)
+			database.collection("AlvarixParcelPoints").documents.create(point);
 	}
 };
 

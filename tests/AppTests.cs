@@ -116,7 +116,8 @@ namespace MobilePhotoKiosk.Tests
 			int albums = screen.WaitFor("==== AlbumsView ====", details);
 			screen.Send("row " + screen.Number("Family", albums));
 			int photos = screen.WaitFor("==== PhotosView ====", albums);
-			return screen.WaitFor("button: Add to basket", screen.WaitFor("item 2:", photos));
+			screen.WaitFor("button: Add to basket", screen.WaitFor("item 2:", photos));
+			return photos;
 		}
 
 		internal static int freePort()

@@ -106,7 +106,7 @@ namespace MobilePhotoKiosk.Views
             positionPicker.SetBinding(Picker.ItemsSourceProperty, "MultiPositions");
             positionPicker.SelectedIndexChanged += (sender, e) =>
             {
-                // after the picker's own change: the new positions list resets its items (and index) again
+                // after the picker's own change ends: SetPositionName renews this picker's items, which within that change loops
                 Device.BeginInvokeOnMainThread(() => ViewModel.SetPositionName((string)positionPicker.SelectedItem));
             };
 

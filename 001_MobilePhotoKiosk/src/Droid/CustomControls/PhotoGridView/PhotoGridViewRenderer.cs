@@ -41,10 +41,6 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
         {
             base.OnElementChanged(e);
 
-            Element.OnControlAppearing += () => {
-                DataSource?.NotifyDataSetChanged();
-            };
-
                 collectionView = new Android.Widget.GridView(Context);
 
                 collectionView.SetGravity(GravityFlags.Center);
@@ -67,6 +63,11 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
                 SetNativeControl(collectionView);
         }
 
+        private void Element_OnControlAppearing()
+        {
+            DataSource?.NotifyDataSetChanged();
+        }
+
         void collectionView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             var rawPage = (MelnoLia.Platform.Core.Photo)Element.ItemsSource[e.Position];
@@ -79,6 +80,7 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
         {
             if (oldElement != null)
             {
+                oldElement.OnControlAppearing -= Element_OnControlAppearing;
                 oldElement.OnCollectionChanging -= NewElement_OnCollectionChanging;
                 oldElement.OnCollectionChanged -= NewElement_OnCollectionChanged;
                 if (oldElement.ItemsSource != null)
@@ -93,6 +95,7 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
         {
             if (newElement != null)
             {
+                newElement.OnControlAppearing += Element_OnControlAppearing;
                 newElement.OnCollectionChanging += NewElement_OnCollectionChanging;
                 newElement.OnCollectionChanged += NewElement_OnCollectionChanged;
                 if (newElement.ItemsSource != null)
@@ -189,6 +192,10 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
                                 bitmap.Height * bitmapPer / 100, true);
 
                     imageView.SetImageBitmap(gridThumbBitmap);
+            }
+            else
+            {
+                imageView.SetImageBitmap(null);
             }
 
 

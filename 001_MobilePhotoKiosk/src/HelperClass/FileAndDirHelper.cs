@@ -40,7 +40,7 @@ namespace MobilePhotoKiosk.HelperClass
             directory = directory.Replace("\"", "''");
             var invalids = new[] { ':', '*', '?', '"', '<', '>', '|' };
             var result = invalids.Aggregate(directory, (current, ichar) => current.Replace(ichar, ' ')).Trim();
-            return (isAbs ? "/" : "") + parent + (String.IsNullOrWhiteSpace(parent) ? "" : "/") + result;
+            return (isAbs ? "/" : "") + parent + (String.IsNullOrWhiteSpace(parent) || (result.Length == 0 && directory.Length > 0) ? "" : "/") + result;
         }
     }
 }

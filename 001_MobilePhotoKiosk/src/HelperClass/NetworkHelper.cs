@@ -63,13 +63,14 @@ namespace MobilePhotoKiosk.HelperClass
         }
 
         /// <summary>
-        /// Returns the previously recorded value, which is null on the very first call, and then
-        /// stores the current state for the next call.
+        /// Returns the previously recorded value, which is null on the very first call, and then,
+        /// when refreshAfterReturn is true, stores the current state for the next call.
         /// </summary>
         public static bool? GetLastNoticedStatus(bool refreshAfterReturn = true)
         {
             var result = LastNoticedStatus;
-            LastNoticedStatus = IsConnectedToNetwork();
+            if (refreshAfterReturn)
+                LastNoticedStatus = IsConnectedToNetwork();
             return result;
         }
 

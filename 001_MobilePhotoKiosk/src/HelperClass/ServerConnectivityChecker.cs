@@ -11,6 +11,7 @@ namespace MobilePhotoKiosk.HelperClass
         public delegate void ConnectionStatusChanged(bool isConnected);
 
         private Thread serverConnectionChecker;
+        private CancellationTokenSource checkerCancellation;
 
         private static ServerConnectivityChecker instance;
         public bool? IsConnected { get; set; }
@@ -39,6 +40,7 @@ namespace MobilePhotoKiosk.HelperClass
                 return;
 
             LastPing = 0;
+            checkerCancellation = new CancellationTokenSource();
             serverConnectionChecker = new Thread(serverConnectionCheck);
 
             OnConnectionStatusChange?.Invoke(false);
@@ -47,14 +49,16 @@ namespace MobilePhotoKiosk.HelperClass
 
         public void Deinitialize()
         {
-            serverConnectionChecker?.Abort();
+            checkerCancellation?.Cancel();
+            serverConnectionChecker = null;
         }
 
         private async void serverConnectionCheck()
         {
             bool cacheRequestInProgress = false;
+            var cancellation = checkerCancellation;
 
-            while (true)
+            while (!cancellation.IsCancellationRequested)
             {
                 try
                 {

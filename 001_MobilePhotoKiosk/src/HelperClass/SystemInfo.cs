@@ -22,11 +22,11 @@ namespace MobilePhotoKiosk.HelperClass
             float scaleNative = Factory.DeviceInstance.NativeScale;
             long ping = ServerConnectivityChecker.Current.LastPing;
 
-            string m = string.Format("{program_name} ver. {0}\r\nPhisical screen: {1}\r\nNativeSceen: {9}" +
+            string m = string.Format(("{program_name} ver. {0}\r\nPhisical screen: {1}\r\nNativeSceen: {9}" +
                                      "\r\nLogical screen: {2}\r\nScale: {10:F3}; N.Scale: {11:F3}" +
                                      "\r\nNet. type: {8}\r\nSSID: {3}\r\nLocal IP: {4}" +
                                      "\r\nServer IP: {5}\r\nWorkstations IP: {13}\r\nLast ping: {12}ms\r\nDevice Name: {6}\r\nDevice ID: {7}"
-                                                            .ToAppName(),
+                                                            ).ToAppName(),
                                         appVer, phScreen, logScreen, ssid, localIpAddress, server, devName, devId, networkType, natScreen, scale, scaleNative, ping, workstationIP);
 
             return m;

@@ -69,8 +69,7 @@ namespace MobilePhotoKiosk.Models
         {
             foreach (var photo in album.Photos)
             {
-                var basketItem = itemForSourcePhoto(photo);
-                if (basketItem != null)
+                foreach (var basketItem in BasketItems.Where(i => i.Path.Equals(photo.Path) && i.Product.Equals(CurrentProduct)).ToList())
                 {
                     basketItem.Replace(photo);
                     basketItem.WaitingForRefresh = false;
@@ -180,9 +179,9 @@ namespace MobilePhotoKiosk.Models
             switch (Device.RuntimePlatform)
             {
                 case Device.iOS:
-                    return BasketItems.SingleOrDefault(i => i.Path.Equals(photo.Path) && i.Product.Equals(CurrentProduct));
+                    return BasketItems.FirstOrDefault(i => i.Path.Equals(photo.Path) && i.Product.Equals(CurrentProduct));
                 case Device.Android:
-                    return BasketItems.SingleOrDefault(i => i.Path.Equals(photo.Path) && i.Product.Equals(CurrentProduct));
+                    return BasketItems.FirstOrDefault(i => i.Path.Equals(photo.Path) && i.Product.Equals(CurrentProduct));
                 default:
                     throw new ArgumentOutOfRangeException();
             }

@@ -209,9 +209,10 @@ namespace MobilePhotoKiosk.Models
         {
             if (Configuration?.WorkStations != null)
             {
+                var workStations = Configuration.WorkStations;
                 var img = await getResImage(Configuration.LogoResFileName);
                 ShopLogoImageSource = img;
-                foreach (var workstation in Configuration?.WorkStations)
+                foreach (var workstation in workStations)
                 {
                     if (workstation.ImageSrc == null)
                     {

@@ -1,6 +1,6 @@
 /*
  * Shown while an album is being prepared: on display it raises a busy flag and enumerates the
- * gallery for the album when the album holds exactly one photo. It then hands the album to a new
+ * gallery for the album when the album holds at most one photo. It then hands the album to a new
  * photos view, clears the flag and navigates there. CurrentAlbum must be assigned before the view
  * is shown.
  */
@@ -33,9 +33,9 @@ namespace MobilePhotoKiosk.ViewModels
             base.OnViewShow();
 
             GalleryInitalizing = true;
-            // A null CurrentAlbum or Photos throws here; albums with zero or several photos skip
+            // A null CurrentAlbum or Photos throws here; albums with several photos skip
             // enumeration and go straight to the photos view.
-            if (CurrentAlbum.Photos.Count == 1)
+            if (CurrentAlbum.Photos.Count <= 1)
             {
                 await HelperClass.Factory.GalleryInstance.Enumerate(CurrentAlbum, null);
             }

@@ -452,7 +452,11 @@ namespace MobilePhotoKiosk.ViewModels
                                            }
                                        }
                                    }
-                                   else photo.PositionNameIfNeeded = string.Empty;
+                                   else
+                                   {
+                                       photo.PositionNameIfNeeded = string.Empty;
+                                       this.fillMultiPhotoPositions();
+                                   }
                                }));
 			}
 		}

@@ -143,15 +143,15 @@ namespace MobilePhotoKiosk.Views
             
             LastBacgroundLayerIndex = 0;
 			Content = MainGrid;
-            ServerConnectivityChecker.Current.OnConnectionStatusChange += IsConnected =>
-            {
-                var sourcePage = (BaseView)Navigation.NavigationStack.LastOrDefault();
-                if (this == sourcePage)
-                {
-                    BaseViewModel.ServerConnectionChanged(IsConnected);
-                }    
-            }
-;
+		}
+
+		private void serverConnectionStatusChange(bool IsConnected)
+		{
+			var sourcePage = Navigation.NavigationStack.LastOrDefault() as BaseView;
+			if (this == sourcePage)
+			{
+				BaseViewModel.ServerConnectionChanged(IsConnected);
+			}
 		}
 
 		async void removeViewBehindFromNavigationStackAsync()
@@ -164,7 +164,7 @@ namespace MobilePhotoKiosk.Views
 			var myIndex = 0;
 			foreach (var stPage in Navigation.NavigationStack)
 			{
-				if ((stPage).GetType() == myType)
+				if (stPage == this)
 				{
 					break;
 				}
@@ -183,6 +183,7 @@ namespace MobilePhotoKiosk.Views
 
 		void BaseView_Appearing(object sender, EventArgs e)
 		{
+			ServerConnectivityChecker.Current.OnConnectionStatusChange += serverConnectionStatusChange;
             if (BaseViewModel.IsBeta)
             {
                 PlatformDebug.Instance.OnTraceToUI += Instance_OnTraceToUI;
@@ -194,6 +195,7 @@ namespace MobilePhotoKiosk.Views
 
 		void BaseView_Disappearing(object sender, EventArgs e)
 		{
+			ServerConnectivityChecker.Current.OnConnectionStatusChange -= serverConnectionStatusChange;
             if (BaseViewModel.IsBeta)
             {
                 PlatformDebug.Instance.OnTraceToUI -= Instance_OnTraceToUI;

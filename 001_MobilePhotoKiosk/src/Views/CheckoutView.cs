@@ -439,6 +439,7 @@ namespace MobilePhotoKiosk.Views
             CityEntry.ReturnCommand = new Command(() => PhoneEntry.Focus());
             PhoneEntry.ReturnCommand = new Command(() => EmailEntry.Focus());
             EmailEntry.ReturnCommand = new Command(() => ViewModel.SendCommand.Execute(null));
+            CommentEntry.ReturnCommand = new Command(() => ViewModel.SendCommand.Execute(null));
             Grid ContactGrid = new Grid();
             ContactGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
             ContactGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });

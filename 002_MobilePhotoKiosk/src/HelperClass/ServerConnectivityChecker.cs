@@ -72,6 +72,7 @@ namespace MobilePhotoKiosk.HelperClass
 				}
 				catch (Exception)
 				{
+					isConnectingFlag = false;
 					if (IsConnected.HasValue && IsConnected.Value == true)
 					{
 						IsConnected = false;

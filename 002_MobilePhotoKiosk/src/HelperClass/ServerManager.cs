@@ -52,8 +52,9 @@ namespace MobilePhotoKiosk.HelperClass
                 var result = await CommandServiceManager.GetAllShops(hash, deviceId);
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Exception = ex;
                 return null;
             }
         }

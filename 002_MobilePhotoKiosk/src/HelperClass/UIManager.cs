@@ -351,7 +351,7 @@ namespace MobilePhotoKiosk.HelperClass
         {
             var label = new Label
             {
-                FontFamily = FontRegularName,
+                FontFamily = fontType == FontAttributes.Bold ? FontBoldName : FontRegularName,
                 FontSize = ProductFontSize,
                 TextColor = FirstBaseFontColor,
                 VerticalOptions = LayoutOptions.CenterAndExpand,

@@ -563,6 +563,7 @@ namespace MobilePhotoKiosk.Models
                     // group becomes one item with one file per member, priced from the first
                     // member seen.
                     var orderItem = orderProduct.Items.SingleOrDefault(i => i.TempId == photo.LocalGroupId);
+                    var isNewOrderItem = orderItem == null;
                     if (orderItem == null)
                     {
                         orderItem = new OrderItem()
@@ -580,12 +581,13 @@ namespace MobilePhotoKiosk.Models
                     //calculate discount value of the coupon code
                     if (coupon != null
                         && couponToApply != Guid.Empty
+                        && isNewOrderItem
                         && photo.Product.ParentalChain.Contains(couponToApply.ToString()))
                     {
                         photosValue += orderItem.Value;
                         if (coupon.IsPercentageDiscount)
                         {
-                            // A percentage coupon adds a share of each matching entry's item
+                            // A percentage coupon adds a share of each matching order item's
                             // value, e.g. 15% of 10.00 adds 1.50; a null DiscountPercent makes the
                             // term 0.
                             discountValue += orderItem.Value * (coupon.DiscountPercent / 100) ?? 0;

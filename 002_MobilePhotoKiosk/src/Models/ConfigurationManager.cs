@@ -332,6 +332,7 @@ namespace MobilePhotoKiosk.Models
 	    public void Reset()
 	    {
 	        this.Configuration = null;
+	        Save();
 	        this.ShopToken = string.Empty;
 	        SaveConfigVersion(0);
 	    }

@@ -25,19 +25,21 @@ namespace MobilePhotoKiosk.View
         public SkiaSharp.SKRect CropRect { get; set; }
         public SkiaSharp.SKRect ImageRect { get; set; }
         private bool cropPrepared = false;
+        private int preparedWidth, preparedHeight;
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
 
+            if (lastPhoto != null)
+            {
+                lastPhoto.SelectionChanged -= Ph_SelectionChanged;
+                lastPhoto.QuantityChanged -= Ph_QuantityChanged;
+            }
+
+            lastPhoto = null;
+
             if (BindingContext is Photo photo)
             {
-                if (lastPhoto != null)
-                {
-                    lastPhoto.SelectionChanged -= Ph_SelectionChanged;
-                    lastPhoto.QuantityChanged -= Ph_QuantityChanged;
-                }
-
-                lastPhoto = null;
 
                 element.PhotoWidth = photo.Width ?? photo.Thumbnail.Width;
                 element.PhotoHeight = photo.Height ?? photo.Thumbnail.Height;
@@ -47,6 +49,7 @@ namespace MobilePhotoKiosk.View
                 photo.QuantityChanged += Ph_QuantityChanged;
                 lastPhoto = photo;
                 cropPrepared = false;
+                warningIcon.IsVisible = false;
                 cropCanvasView.InvalidateSurface();
             }
 
@@ -174,7 +177,7 @@ namespace MobilePhotoKiosk.View
 
         private void prepareCropImage(int contentWidth, int contentHeight)
         {
-            if (cropPrepared)
+            if (cropPrepared && preparedWidth == contentWidth && preparedHeight == contentHeight)
                 return;
             if (this.BindingContext is Photo photo)
             {
@@ -182,7 +185,7 @@ namespace MobilePhotoKiosk.View
 
                 decimal newWidth = 0;
                 decimal newHeight = 0;
-                if (contentHeight != 0 && contentWidth != 0 && photo.Height != 0)
+                if (contentHeight != 0 && contentWidth != 0 && photo.Width.HasValue && photo.Height.HasValue && photo.Height != 0)
                 {
                     var relation = (decimal)photo.Width / (decimal)photo.Height;
 
@@ -257,6 +260,8 @@ namespace MobilePhotoKiosk.View
                             }
 
                             cropPrepared = true;
+                            preparedWidth = contentWidth;
+                            preparedHeight = contentHeight;
                         }
                     }
                 }

@@ -24,9 +24,19 @@ namespace MobilePhotoKiosk.View
         public SkiaSharp.SKRect CropRect { get; set; }
         public SkiaSharp.SKRect ImageRect { get; set; }
         private bool cropPrepared = false;
+        private Photo boundPhoto;
+        private int preparedWidth;
+        private int preparedHeight;
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+
+            if (boundPhoto != null)
+            {
+                boundPhoto.SelectionChanged -= Ph_SelectionChanged;
+                boundPhoto.QuantityChanged -= Ph_QuantityChanged;
+            }
+            boundPhoto = BindingContext as Photo;
 
             if (BindingContext is Photo photo)
             {
@@ -156,10 +166,12 @@ namespace MobilePhotoKiosk.View
             canvas.Clear();
             if (Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.Android)
             {
+                canvas.Save();
                 canvas.ClipRect(ImageRect, SkiaSharp.SKClipOperation.Intersect);
                 canvas.DrawColor(SkiaSharp.SKColors.Black.WithAlpha(0x30), SkiaSharp.SKBlendMode.Src);
                 canvas.ClipRect(CropRect, SkiaSharp.SKClipOperation.Intersect);
                 canvas.DrawColor(SkiaSharp.SKColors.Black.WithAlpha(0x00), SkiaSharp.SKBlendMode.Src);
+                canvas.Restore();
                 canvas.ClipRect(info.Rect, SkiaSharp.SKClipOperation.Intersect);
             }
                 
@@ -187,6 +199,7 @@ namespace MobilePhotoKiosk.View
                 paint.Style = SkiaSharp.SKPaintStyle.Stroke;
                 paint.Color = SkiaSharp.SKColors.White;
                 canvas.DrawText(textToDraw, xText, yText, paint);
+                paint.Dispose();
 
             }
 
@@ -203,17 +216,22 @@ namespace MobilePhotoKiosk.View
 
         private void prepareCropImage(int width, int height)
         {
-            if (cropPrepared)
+            if (cropPrepared && width == preparedWidth && height == preparedHeight)
                 return;
+            cropPrepared = false;
+            preparedWidth = width;
+            preparedHeight = height;
             if (this.BindingContext is Photo photo)
             {
                 var isHorizontal = photo.Width < photo.Height;
 
                 decimal newWidth = 0;
                 decimal newHeight = 0;
-                if (height != 0 && width != 0 && photo.Height!=0)
+                var photoWidth = photo.Width ?? photo.Thumbnail.Width;
+                var photoHeight = photo.Height ?? photo.Thumbnail.Height;
+                if (height != 0 && width != 0 && photoHeight!=0)
                 {
-                    var relation = (decimal)photo.Width / (decimal)photo.Height;
+                    var relation = (decimal)photoWidth / (decimal)photoHeight;
 
                     newWidth = (decimal)width;
                     newHeight = (decimal)width / relation;

@@ -876,10 +876,9 @@ namespace MobilePhotoKiosk.ViewModels
 
                 Factory.GalleryInstance.ForceGC(false, true);
 
-                IsDuringSend = false;
-
                 if (OrderToken == null)
                 {
+                    IsDuringSend = false;
                     onNavigationPushAsync(new PrintingProgressView(false));
                 }
                 else
@@ -890,6 +889,7 @@ namespace MobilePhotoKiosk.ViewModels
 
                     if(orders.Count == 0)
                     {
+                        IsDuringSend = false;
                         onNavigationPushAsync(new PrintingProgressView(false));
                         return;
                     }
@@ -909,6 +909,7 @@ namespace MobilePhotoKiosk.ViewModels
 
                     if (orderSummary.PaymentStatus == PaymentStatus.WaitingForPayOnPickup)
                     {
+                        IsDuringSend = false;
                         onNavigationPushAsync(new FinishedPayableView(orderSummary.OrderNumber));
 
                         return;
@@ -986,6 +987,8 @@ namespace MobilePhotoKiosk.ViewModels
                         // success on cashier - pickup or shipping
                         onNavigationPushAsync(new FinishedPayableView(orderSummary.OrderNumber));
                     }
+
+                    IsDuringSend = false;
                 }
             }
             else

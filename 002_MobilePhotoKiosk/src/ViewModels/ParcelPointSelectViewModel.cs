@@ -60,7 +60,15 @@ namespace MobilePhotoKiosk.ViewModels
                 {
                     PointID = CurrentUrl.Substring(CurrentUrl.LastIndexOf("/") + 1);
 
-                    List<AlvarixParcelPoint> points = CosmoManager.Client.ParcelPoints.Query(Operator).Where(p => p.PointID == PointID).ToList();
+                    List<AlvarixParcelPoint> points;
+                    try
+                    {
+                        points = CosmoManager.Client.ParcelPoints.Query(Operator).Where(p => p.PointID == PointID).ToList();
+                    }
+                    catch (Exception)
+                    {
+                        points = new List<AlvarixParcelPoint>();
+                    }
 
                     if (points.Any())
                     {

@@ -66,10 +66,18 @@ namespace MobilePhotoKiosk.ViewModels
 
                 if (!String.IsNullOrWhiteSpace(Token))
                 {
-                    List<PaymentStatus> status = CosmoManager.Client.Orders.Query(ConfigurationManager.Instance.ShopToken)
-                        .Where(o => o.Id == Token)
-                        .Select(o => o.PaymentStatus)
-                        .ToList();
+                    List<PaymentStatus> status;
+                    try
+                    {
+                        status = CosmoManager.Client.Orders.Query(ConfigurationManager.Instance.ShopToken)
+                            .Where(o => o.Id == Token)
+                            .Select(o => o.PaymentStatus)
+                            .ToList();
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
 
                     if (status.Count > 0 && (status[0] != PaymentStatus.New && status[0] != PaymentStatus.Pending))
                     {

@@ -193,7 +193,16 @@ namespace MobilePhotoKiosk.ViewModels
 
             // Setting Cancel stops UploadAsync at its next per-file check, and the file already
             // being sent finishes first.
-            this.Cancel = true;
+            lock (this.orderLock)
+            {
+                // Once the final order update has begun, back is refused as above.
+                if (this.finalizingOrder)
+                {
+                    return Task.FromResult(false);
+                }
+
+                this.Cancel = true;
+            }
             // Only a registered real order has a database record to mark as aborted, because
             // orderToken is set after Orders.Create; demo and beta runs never write one.
             // RunInDemoMode still holds this run's value, because the continuation resets it only
@@ -487,6 +496,7 @@ namespace MobilePhotoKiosk.ViewModels
                     // name and photoNames gives the full blob URI.
                     Dictionary<string, string> photoNames = new Dictionary<string, string>();
                     Dictionary<string, string> generatedNames = new Dictionary<string, string>();
+                    Dictionary<OrderFile, BasketItem> fileItems = new Dictionary<OrderFile, BasketItem>();
                     MetaData htmlRedirectFile = new MetaData();
 
                     // True sends everything to an Azure blob container through a SAS; false sends
@@ -1043,6 +1053,7 @@ namespace MobilePhotoKiosk.ViewModels
                                     TransferStatus = TransferStatus.ReadyForTransfer
                                 };
                                 orderItem.Files.Add(file);
+                                fileItems[file] = photo;
                             }
 
                             // finalizacja MARK
@@ -1153,6 +1164,7 @@ namespace MobilePhotoKiosk.ViewModels
                                 {
                                     this.cosmosStopwatch.Start();
                                     CosmoManager.Client.Orders.Create(this.orderSummary);
+                                    this.registerSuccess = true;
                                     this.refreshStopwatches();
                                     this.orderProgress.UpdateInfo += " o,";
                                     CosmoManager.Client.Logs.Replace(this.orderProgress);
@@ -1162,6 +1174,12 @@ namespace MobilePhotoKiosk.ViewModels
                                 }
                                 catch (Exception)
                                 {
+                                    if (this.registerSuccess)
+                                    {
+                                        this.cosmosStopwatch.Stop();
+                                        break;
+                                    }
+
                                     this.registerSuccess = false;
                                     // The pause runs on the pool thread. Three failures leave
                                     // registerSuccess false, which skips every upload and makes
@@ -1207,7 +1225,7 @@ namespace MobilePhotoKiosk.ViewModels
                                         FileStreamProgressStatus status = new FileStreamProgressStatus(1, 0, totalFileQuantity, ++currentFile);
                                         ((IProgress<FileStreamProgressStatus>)progress).Report(status);
 
-                                        var photo2Send = allPhotos.FirstOrDefault(p => p.Path == file.OrgPath);
+                                        var photo2Send = fileItems.ContainsKey(file) ? fileItems[file] : null;
 
                                         if (photo2Send != null)
                                         {
@@ -1376,7 +1394,7 @@ namespace MobilePhotoKiosk.ViewModels
 
                                         // As in the blob branch, entries with no matching basket
                                         // photo are skipped.
-                                        var photo2Send = allPhotos.FirstOrDefault(p => p.Path == file.OrgPath);
+                                        var photo2Send = fileItems.ContainsKey(file) ? fileItems[file] : null;
                                         if (photo2Send != null)
                                         {
                                             int fileSize = 0;
@@ -1478,9 +1496,26 @@ namespace MobilePhotoKiosk.ViewModels
                                         // DLS marks use their numbered autprintNN.mrk upload name.
                                         byte[] rFileBytes = Encoding.UTF8.GetBytes(data.Content);
                                         this.storageStopwatch.Start();
-                                        MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.PrepareForFileTransfer("/" + Basket.Instance.CurrentWorkstation.DestinationPath + "/" + data.UploadPath, data.UploadFileName).Wait();
-                                        MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(rFileBytes, 0, rFileBytes.Length).Wait();
-                                        MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync().Wait();
+                                        var redirectPrepareTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.PrepareForFileTransfer("/" + Basket.Instance.CurrentWorkstation.DestinationPath + "/" + data.UploadPath, data.UploadFileName);
+                                        redirectPrepareTask.Wait();
+                                        if (!redirectPrepareTask.Result)
+                                        {
+                                            throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("Prepare destination directory error");
+                                        }
+
+                                        var redirectWriteTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(rFileBytes, 0, rFileBytes.Length);
+                                        redirectWriteTask.Wait();
+                                        if (rFileBytes.Length > 0 && redirectWriteTask.Result <= 0)
+                                        {
+                                            throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("Upload file method returned: 0");
+                                        }
+
+                                        var redirectEndTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync();
+                                        redirectEndTask.Wait();
+                                        if (!redirectEndTask.Result)
+                                        {
+                                            throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("End file transfer error");
+                                        }
                                         this.storageStopwatch.Stop();
 
                                         var file = this.orderSummary.AdditionalFiles.FirstOrDefault(f => f.StorFile == data.UploadFileName);
@@ -1514,8 +1549,19 @@ namespace MobilePhotoKiosk.ViewModels
                                     }
 
                                     this.storageStopwatch.Start();
-                                    MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(htmlFileBytes, 0, htmlFileBytes.Length).Wait();
-                                    MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync().Wait();
+                                    var htmlWriteTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(htmlFileBytes, 0, htmlFileBytes.Length);
+                                    htmlWriteTask.Wait();
+                                    if (htmlFileBytes.Length > 0 && htmlWriteTask.Result <= 0)
+                                    {
+                                        throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("Upload file method returned: 0");
+                                    }
+
+                                    var htmlEndTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync();
+                                    htmlEndTask.Wait();
+                                    if (!htmlEndTask.Result)
+                                    {
+                                        throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("End file transfer error");
+                                    }
                                     this.storageStopwatch.Stop();
 
                                     // tworzenie pliku .xml
@@ -1540,8 +1586,19 @@ namespace MobilePhotoKiosk.ViewModels
                                     }
 
                                     this.storageStopwatch.Start();
-                                    MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(xmlFileBytes, 0, xmlFileBytes.Length).Wait();
-                                    MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync().Wait();
+                                    var xmlWriteTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.WriteAsync(xmlFileBytes, 0, xmlFileBytes.Length);
+                                    xmlWriteTask.Wait();
+                                    if (xmlFileBytes.Length > 0 && xmlWriteTask.Result <= 0)
+                                    {
+                                        throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("Upload file method returned: 0");
+                                    }
+
+                                    var xmlEndTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.EndFileTransferAsync();
+                                    xmlEndTask.Wait();
+                                    if (!xmlEndTask.Result)
+                                    {
+                                        throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("End file transfer error");
+                                    }
                                     this.storageStopwatch.Stop();
 
                                     // tworzenie pliku Done
@@ -1552,7 +1609,13 @@ namespace MobilePhotoKiosk.ViewModels
                                     // been written.
                                     string toRename = FileAndDirHelper.NormalizeFtpDirectory(("/" + Basket.Instance.CurrentWorkstation.DestinationPath + "/" + this.orderNumber).Replace("//", "/"));
                                     this.storageStopwatch.Start();
-                                    MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.RenameAsync(fromRename, toRename).Wait();
+                                    Task renameTask = MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.RenameAsync(fromRename, toRename);
+                                    renameTask.Wait();
+                                    Task<bool> renameResult = renameTask as Task<bool>;
+                                    if (renameResult != null && !renameResult.Result)
+                                    {
+                                        throw MobilePhotoKiosk.HelperClass.Factory.FtpClientInstance.LastException ?? new InvalidOperationException("Rename order folder error");
+                                    }
                                     this.storageStopwatch.Stop();
 
                                     this.refreshStopwatches();
@@ -1560,6 +1623,16 @@ namespace MobilePhotoKiosk.ViewModels
                                     this.orderProgress.UpdateInfo += " ef,";
                                     CosmoManager.Client.Logs.Replace(this.orderProgress);
                                     this.cosmosStopwatch.Stop();
+                                }
+
+                                lock (this.orderLock)
+                                {
+                                    if (this.Cancel)
+                                    {
+                                        return false;
+                                    }
+
+                                    this.finalizingOrder = true;
                                 }
 
                                 // With the files sent, the order is stamped and given its status.
@@ -1676,7 +1749,7 @@ namespace MobilePhotoKiosk.ViewModels
                 {
                     throw;
                 }
-            }).ContinueWith((t, e) =>
+            }).ContinueWith(t =>
             {
                 // Runs on the UI thread through the captured scheduler. The demo flag is always
                 // reset, whatever the outcome.
@@ -1984,6 +2057,12 @@ namespace MobilePhotoKiosk.ViewModels
         /// means no order was registered.
         /// </summary>
         private string orderToken;
+
+        /// <summary>
+        /// orderLock guards the hand-over between the back action and the final order update.
+        /// </summary>
+        private readonly object orderLock = new object();
+        private bool finalizingOrder = false;
 
         #endregion
 

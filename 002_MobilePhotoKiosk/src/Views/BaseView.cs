@@ -159,16 +159,8 @@ namespace MobilePhotoKiosk.Views
 
             Content = mainGrid;
 
-            // Every BaseView subscribes, and the top-of-stack check means only the visible page
-            // forwards the status to its view model.
-            ServerConnectivityChecker.Current.OnConnectionStatusChange += (bool isConnected) => 
-            {
-                var view = (BaseView)Navigation.NavigationStack.LastOrDefault();
-                if (this == view)
-                {
-                    BaseViewModel.ServerConnectionChanged(isConnected);
-                }
-            };
+            // Each BaseView subscribes while shown, and the top-of-stack check means only the
+            // visible page forwards the status to its view model.
         }
 
         /// <summary>
@@ -187,11 +179,11 @@ namespace MobilePhotoKiosk.Views
             }
             Type t = GetType();
             int idx = 0;
-            // Matching is by type, not by instance, so an earlier page of the same type stops the
-            // search first.
+            // Matching is by instance, so an earlier page of the same type does not stop the
+            // search.
             foreach (Page page in Navigation.NavigationStack)
             {
-                if (page.GetType() == t)
+                if (page == this)
                 {
                     break;
                 }
@@ -228,6 +220,8 @@ namespace MobilePhotoKiosk.Views
             {
                 PlatformDebug.Instance.OnTraceToUI += Instance_OnTraceToUI;
             }
+            ServerConnectivityChecker.Current.OnConnectionStatusChange -= OnServerConnectionStatusChange;
+            ServerConnectivityChecker.Current.OnConnectionStatusChange += OnServerConnectionStatusChange;
             // After this reset, any later appearance not caused by one of the handlers below
             // reports None.
             OnShow(NavigatedFromPage, lastActionType);
@@ -240,6 +234,7 @@ namespace MobilePhotoKiosk.Views
             {
                 PlatformDebug.Instance.OnTraceToUI -= Instance_OnTraceToUI;
             }
+            ServerConnectivityChecker.Current.OnConnectionStatusChange -= OnServerConnectionStatusChange;
         }
 
         private void Instance_OnTraceToUI(string message, bool newLine, params object[] args)
@@ -301,6 +296,8 @@ namespace MobilePhotoKiosk.Views
         /// </summary>
         private async void BaseViewModel_NavigationPopToViewAsync()
         {
+            lastActionType = ActionType.BackToRoot;
+            NavigatedFromPage = this;
             int holdAsRootViewIdx = 0;
             int idx = 1;
             var pagesToPop = Navigation.NavigationStack.Skip(1).TakeWhile(p => p != this).ToList();

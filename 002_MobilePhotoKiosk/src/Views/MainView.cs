@@ -35,6 +35,7 @@ namespace MobilePhotoKiosk.Views
         StackLayout manualContent;
         Picker picker;
         bool scannerPageReady = false;
+        bool autoFocusStopped = false;
         ListView workstationListView;
         BoxView grayBox2;
         BoxView grayBox1;
@@ -102,7 +103,13 @@ namespace MobilePhotoKiosk.Views
             scannerPage.IsVisible = viewType == ViewType.scanner;
             if (viewType == ViewType.scanner)
             {
+                zxing.IsAnalyzing = true;
                 zxing.IsScanning = true;
+                if (autoFocusStopped)
+                {
+                    autoFocusStopped = false;
+                    startAutoFocusTimer();
+                }
             }
         }
 
@@ -496,6 +503,7 @@ namespace MobilePhotoKiosk.Views
             bool blnScanningDone = false;
             ScanningDoneDelegate sdd = () => blnScanningDone = true;
             ScanningDone += sdd;
+            ScanningDone += () => autoFocusStopped = true;
             Device.StartTimer(new TimeSpan(0, 0, 0, 3, 0), () =>
             {
                 try
@@ -680,6 +688,29 @@ namespace MobilePhotoKiosk.Views
             scannerPage.Children.AddWithSpan(manualContent, 1, 6, 1, 3);
             scannerPage.IsVisible = false;
             scannerPageReady = true;
+        }
+
+        private void startAutoFocusTimer()
+        {
+            bool blnScanningDone = false;
+            ScanningDoneDelegate sdd = () => blnScanningDone = true;
+            ScanningDone += sdd;
+            Device.StartTimer(new TimeSpan(0, 0, 0, 3, 0), () =>
+            {
+                try
+                {
+                    if (zxing == null || blnScanningDone)
+                    {
+                        ScanningDone -= sdd;
+                        return false; // End timer
+                    }
+                    zxing?.AutoFocus();
+                }
+                catch
+                {
+                }
+                return true; // Focus again on next tick
+            });
         }
 
         private void WorkstationListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)

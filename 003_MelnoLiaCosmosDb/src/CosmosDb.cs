@@ -107,6 +107,9 @@ namespace MelnoLia.CosmosDb
             bool concurrencyCheck = false)
         {
             if (requestOptions == null) requestOptions = new RequestOptions();
+            if (concurrencyCheck)
+                requestOptions.AccessCondition = new AccessCondition
+                    {Condition = document.ETag, Type = AccessConditionType.IfMatch};
             if (requestOptions.PartitionKey == null)
                 requestOptions.PartitionKey = new PartitionKey(document.PartitionKey);
             var ret = await Client.DeleteDocumentAsync(document.SelfLink, requestOptions, cancellationToken)

@@ -108,7 +108,7 @@ namespace MelnoLia.CosmosDb.Helpers
 
 			using (var xw = XmlWriter.Create(outputFileName, settings))
 			{
-				var ser = new XmlSerializer(typeof(T));
+				var ser = new XmlSerializer(obj.GetType());
 				if (xsltStylesheet != null)
 				{
 					xw.WriteProcessingInstruction("xml-stylesheet", "type=\"text/xsl\" href=\"" + xsltStylesheet + "\"");

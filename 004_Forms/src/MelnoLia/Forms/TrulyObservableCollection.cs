@@ -17,8 +17,8 @@ namespace MelnoLia.Forms
 			private TrulyObservableCollection<T> collection;
 			private T item;
 
-			private TrulyObservableCollection<T> Collection { set { collection = value; } }
-			private T Item { set { item = value; } }
+			public TrulyObservableCollection<T> Collection { get { return collection; } private set { collection = value; } }
+			public T Item { get { return item; } private set { item = value; } }
 
 		    public string PropertyName { get; private set; }
 

@@ -27,7 +27,7 @@ namespace MelnoLia.Platform.Core
         public int CompareTo(Album other)
         {
             if (string.IsNullOrWhiteSpace(this.Name))
-                return -1;
+                return string.IsNullOrWhiteSpace(other?.Name) ? 0 : -1;
             if (string.IsNullOrWhiteSpace(other?.Name))
                 return 1;
             return string.Compare(this.Name, other.Name, StringComparison.Ordinal);

@@ -115,5 +115,16 @@ namespace MelnoLia.Platform.Droid
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && stream != null)
+            {
+                stream.Dispose();
+                stream = null;
+                Photo = null;
+            }
+            base.Dispose(disposing);
+        }
+
     }
 }

@@ -19,6 +19,8 @@ namespace MelnoLia.Platform.Droid
                 string path = GlobalsDroid.ApplicationContext.GetExternalFilesDir(null).Path;
                 if (subDir != "")
                     path = $"{path}/{subDir}";
+                if (!System.IO.Directory.Exists(path))
+                    System.IO.Directory.CreateDirectory(path);
                 fileName = Storage.GenerateName<T>(id);
                 file = System.IO.Path.Combine(path, fileName);
                 if (System.IO.File.Exists(file))

@@ -30,7 +30,7 @@ namespace Platform.Service.CommandService
             {
                 if ((currentItem == null))
                 {
-                    currentItem = System.Linq.Enumerable.FirstOrDefault<OptionItem>(EnabledOptionItems, i => i.Enabled);
+                    currentItem = System.Linq.Enumerable.FirstOrDefault<OptionItem>(EnabledOptionItems);
                 }
                 return currentItem;
             }

@@ -174,8 +174,14 @@ namespace Platform.Service.CommandService
 			{
 				//поиск цены на текущее количество
 				PriceTier sortPrice = TotalQuantityOfThisProduct != 0 && ActivePrices.Count > 1
-					? ActivePrices.FindLast(p => p.StartQuantity <= this.TotalQuantityOfThisProduct)
-					: ActivePrices[0];
+					? ActivePrices.FindLast(p => p.StartQuantity <= this.TotalQuantityOfThisProduct) ?? ActivePrices[0]
+					: ActivePrices.FirstOrDefault();
+
+				if (sortPrice == null)
+				{
+					ShowDiscountInfo = false;
+					return decimal.Zero;
+				}
 
 				if (sortPrice.PromotionalPrice > 0m)
 				{

@@ -919,6 +919,8 @@ namespace Platform.Service.CommandService
                 if ((object)UrlField != (object)value)
                 {
                     UrlField = value;
+                    ip = null;
+                    path = null;
                     RaisePropertyChanged("Url");
                 }
             }

@@ -24,7 +24,7 @@ namespace MelnoLia.Platform.Core
         {
             if (string.IsNullOrWhiteSpace(Name))
             {
-                return -1;
+                return string.IsNullOrWhiteSpace(other?.Name) ? 0 : -1;
             }
 
             if (string.IsNullOrWhiteSpace(other?.Name))

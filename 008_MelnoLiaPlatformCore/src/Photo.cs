@@ -254,7 +254,7 @@ namespace MelnoLia.Platform.Core
 				await Task.Delay(50);
 
 				// if finished before timeout, break
-				if (IsLoaded && Corrupted)
+				if (IsLoaded || Corrupted)
 					break;
 			}
 			while ((Environment.TickCount - begin) < TIMEOUT);

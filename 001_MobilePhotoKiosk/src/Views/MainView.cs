@@ -115,6 +115,7 @@ namespace MobilePhotoKiosk.Views
 
 			if (viewType == ViewType.scanner)
 			{
+				zxing.IsAnalyzing = true;
 				zxing.IsScanning = true;
 			}
 		}

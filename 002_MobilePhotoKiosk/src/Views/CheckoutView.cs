@@ -673,6 +673,11 @@ namespace MobilePhotoKiosk.Views
                 ViewModel.SendCommand.Execute(null);
             });
 
+            commentsEntry.ReturnCommand = new Command(() =>
+            {
+                ViewModel.SendCommand.Execute(null);
+            });
+
             var contactDetailsGrid = new Grid
             {
                 RowDefinitions =

@@ -48,6 +48,7 @@ namespace MobilePhotoKiosk.View
                 photo.SelectionChanged += Ph_SelectionChanged;
                 photo.QuantityChanged += Ph_QuantityChanged;
                 cropPrepared = false;
+                warningIcon.IsVisible = false;
                 cropOverlay.InvalidateSurface();
             }
 

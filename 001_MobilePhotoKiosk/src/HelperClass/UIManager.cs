@@ -189,7 +189,7 @@ namespace MobilePhotoKiosk.HelperClass
         {
             var baselabel = new Label()
             {
-                FontFamily              = FontRegularName,
+                FontFamily              = fontType == FontAttributes.Bold ? FontBoldName : FontRegularName,
                 FontSize                = ProductFontSize,
                 TextColor               = FirstBaseFontColor,
                 VerticalOptions         = LayoutOptions.CenterAndExpand,

@@ -307,6 +307,7 @@ namespace MobilePhotoKiosk.Models
         public void Reset()
         {
             Configuration = null;
+            Save();
             ShopToken = string.Empty;
             SaveConfigVersion(0);
         }

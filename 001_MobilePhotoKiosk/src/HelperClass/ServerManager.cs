@@ -105,6 +105,7 @@ namespace MobilePhotoKiosk.HelperClass
             }
             catch (Exception ex)
             {
+                Exception = ex;
                 return null;
             }
         }

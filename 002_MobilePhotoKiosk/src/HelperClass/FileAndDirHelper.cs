@@ -19,7 +19,7 @@ namespace MobilePhotoKiosk.HelperClass
 			directory = directory.Replace("\"", "''");
 			string name = (new char[] { ':', '*', '?', '"', '<', '>', '|'}).Aggregate(directory, (current, ichar) => current.Replace(ichar, ' '));
 
-			return (isRoot ? "/" : "") + rootPath + (string.IsNullOrWhiteSpace(rootPath) ? "" : "/") + name.Trim();
+			return (isRoot ? "/" : "") + rootPath + (string.IsNullOrWhiteSpace(rootPath) || (name.Trim().Length == 0 && directory.Length > 0) ? "" : "/") + name.Trim();
 		}
 	}
 }

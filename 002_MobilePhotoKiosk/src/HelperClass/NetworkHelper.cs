@@ -40,7 +40,8 @@ namespace MobilePhotoKiosk.HelperClass
 		public static bool? GetLastNoticedStatus(bool refreshAfterReturn=true)
 		{
 			var res = LastNoticedStatus;
-			LastNoticedStatus = IsConnectedToNetwork();
+			if (refreshAfterReturn)
+				LastNoticedStatus = IsConnectedToNetwork();
 			return res;
 		}
 	}

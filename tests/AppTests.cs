@@ -46,6 +46,22 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
+		// A scanned code of no shop: back on the scanner, the next scan is read.
+		[Fact]
+		public void AfterAnUnknownScannedCodeTheScannerReadsTheNextCode()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int scanner = screen.OpenMainView();
+				screen.Send("scan 9999");
+				int error = screen.WaitFor("==== ConnectionErrorView ====", scanner);
+				screen.Send("back");
+				int main = screen.WaitFor("==== MainView ====", error);
+				screen.Send("scan 1000");
+				screen.WaitFor("Lab counter", main);
+			}
+		}
+
 		[Fact]
 		public void StoppedServerLeadsToTheConnectionError()
 		{

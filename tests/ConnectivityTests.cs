@@ -46,7 +46,7 @@ namespace MobilePhotoKiosk.Tests
 		}
 
 		// The checker pings the kiosk service once the shop is connected; when the service stops,
-		// the page on top tells the user.
+		// the page on top tells the user, and again after the service came back and stopped again.
 		[Fact]
 		public void StoppedServerIsShownOnThePageOnTop()
 		{
@@ -63,6 +63,14 @@ namespace MobilePhotoKiosk.Tests
 				kiosk.WaitForExit();
 				int message = screen.WaitFor("? Connection:", shop);
 				Assert.Contains("unable to establish a connection", screen.Line(message));
+				screen.Send("answer yes");
+				using (var again = AppTests.startKioskServer(port))
+				{
+					Thread.Sleep(5000);
+					again.Kill(true);
+					again.WaitForExit();
+				}
+				screen.WaitFor("? Connection:", message, 30);
 			}
 		}
 	}

@@ -35,10 +35,10 @@ public static class TypeExtension
 
 	public static PropertyInfo FindProperty(this TypeInfo typeInfo, string propertyName)
 	{
-		var field = typeInfo.DeclaredProperties.FirstOrDefault(p => p.Name == propertyName);
-		if (field == null && typeInfo.BaseType != null)
+		var property = typeInfo.DeclaredProperties.FirstOrDefault(p => p.Name == propertyName);
+		if (property == null && typeInfo.BaseType != null)
 			return FindProperty(typeInfo.BaseType.GetTypeInfo(), propertyName);
-		return field;
+		return property;
 	}
 
 	public static PropertyInfo[] FindAllProperties(this Type type, Func<PropertyInfo, bool> predicate = null)

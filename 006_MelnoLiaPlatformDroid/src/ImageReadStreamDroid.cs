@@ -8,12 +8,12 @@ namespace MelnoLia.Platform.Droid
     {
         public Photo Photo { get; private set; }
 
-        Gallery cn;
+        Gallery gallery;
         private Gallery Gallery
         {
             set
             {
-                cn = value;
+                gallery = value;
             }
         }
 

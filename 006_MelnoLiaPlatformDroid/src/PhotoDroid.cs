@@ -95,10 +95,10 @@ namespace MelnoLia.Platform.Droid
                 }
                 else
                 {
-                    Android.Graphics.Bitmap thumbnail = BitmapHelper.DecodeBitmap(Path, ID, GlobalsDroid.RequestedImageScreenWidth,
+                    Android.Graphics.Bitmap fullScreenBitmap = BitmapHelper.DecodeBitmap(Path, ID, GlobalsDroid.RequestedImageScreenWidth,
                         GlobalsDroid.RequestedImageScreenHeight, Rotation);
 
-                    CacheFullScreenPath = LocalCacheDroid.SaveToCachedAndDispose(thumbnail, cacheId, false, GlobalsDroid.RequestedImageScreenWidth, false);
+                    CacheFullScreenPath = LocalCacheDroid.SaveToCachedAndDispose(fullScreenBitmap, cacheId, false, GlobalsDroid.RequestedImageScreenWidth, false);
                 }
 
                 return true;

@@ -112,9 +112,9 @@ namespace Platform.Service.CommandService
 		[XmlIgnoreAttribute]
 		public decimal? OldPrice
 		{
-		    set { ec = value; }
+		    set { oldPrice = value; }
 		}
-	    decimal? ec = null;
+	    decimal? oldPrice = null;
 
 		[XmlIgnoreAttribute]
 		public decimal MinimalPrice

@@ -23,7 +23,7 @@ namespace MelnoLia.Platform.Droid
         /// </summary>
         public ImageDroid(Bitmap bitmap) : base()
         {
-            if (bitmap is Bitmap)
+            if (bitmap != null)
             {
                 try
                 {

@@ -40,9 +40,9 @@ namespace MelnoLia.Platform.Droid
             if (buffer == null)
                 throw new ArgumentNullException("buffer");
             if (offset < 0)
-                throw new ArgumentOutOfRangeException("offset", (object)offset, "offset is negative");
+                throw new ArgumentOutOfRangeException("offset", offset, "offset is negative");
             if (count < 0)
-                throw new ArgumentOutOfRangeException("count", (object)count, "count is negative");
+                throw new ArgumentOutOfRangeException("count", count, "count is negative");
 
             if (Photo == null)
                 throw new ObjectDisposedException("ImageReadStreamDroid", "Can not call methods on the stream after it is closed");

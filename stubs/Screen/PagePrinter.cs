@@ -234,7 +234,7 @@ namespace Screen
 			var type = Registrar.Registered.GetHandlerType(view.GetType());
 			if (type?.GetMethod("SetElement") == null || type.GetProperty("Control") == null)
 				return natives[view] = null;
-			var renderer = Activator.CreateInstance(type, (global::Android.Content.Context)MobilePhotoKiosk.Droid.MainActivity.Instance);
+			var renderer = Activator.CreateInstance(type, MobilePhotoKiosk.Droid.MainActivity.Instance);
 			type.GetMethod("SetElement").Invoke(renderer, new object[] { view });
 			return natives[view] = (global::Android.Views.View)type.GetProperty("Control").GetValue(renderer);
 		}

@@ -27,10 +27,10 @@ namespace Platform.Service.CommandService
 				foreach (var item in Items) {
 					var elementAsGroup = item as Group;
 					if (elementAsGroup != null)
-						result = (decimal)(elementAsGroup.MinimalGroupPrice < result || result == decimal.Zero ? elementAsGroup.MinimalGroupPrice : result);
+						result = elementAsGroup.MinimalGroupPrice < result || result == decimal.Zero ? elementAsGroup.MinimalGroupPrice : result;
 					var elementAsProduct = item as Product;
 					if (elementAsProduct != null) {
-						result = (decimal)(elementAsProduct.MinimalPrice < result || result == decimal.Zero ? elementAsProduct.MinimalPrice : result);
+						result = elementAsProduct.MinimalPrice < result || result == decimal.Zero ? elementAsProduct.MinimalPrice : result;
 					}
 				}
 				return result;

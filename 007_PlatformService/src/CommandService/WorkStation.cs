@@ -107,7 +107,7 @@ namespace Platform.Service.CommandService
         {
             get
             {
-                return (Items == null ? null : new ObservableCollection<Item>(Items.Where((i) => (i is Group && !((Item)i).TemporaryDisabled) || (i is Product && !((Product)i).IsObligatoryForOrder && !((Item)i).TemporaryDisabled))));
+                return (Items == null ? null : new ObservableCollection<Item>(Items.Where((i) => (i is Group && !i.TemporaryDisabled) || (i is Product && !((Product)i).IsObligatoryForOrder && !i.TemporaryDisabled))));
             }
         }
 
@@ -116,7 +116,7 @@ namespace Platform.Service.CommandService
         {
             get
             {
-                return (Items == null ? null : new ObservableCollection<Item>(Items.Where((i) => i is Product && ((Product)i).IsObligatoryForOrder && !((Item)i).TemporaryDisabled)));
+                return (Items == null ? null : new ObservableCollection<Item>(Items.Where((i) => i is Product && ((Product)i).IsObligatoryForOrder && !i.TemporaryDisabled)));
             }
         }
 

@@ -28,22 +28,22 @@ namespace MobilePhotoKiosk.CustomControls.PhotoGridView
         /// null; for example, the first assignment gives a null oldValue, and the casts pass null
         /// through.
         /// </summary>
-        private static void HandleCurrentSpaceChanged(BindableObject bindable, object oldValue, object newValue)
+        private static void HandleItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var control = (PhotoGridView)bindable;
-            TrulyObservableCollection<Photo> oldSpace = (TrulyObservableCollection<Photo>)oldValue;
-            TrulyObservableCollection<Photo> newSpace = (TrulyObservableCollection<Photo>)newValue;
+            TrulyObservableCollection<Photo> oldItems = (TrulyObservableCollection<Photo>)oldValue;
+            TrulyObservableCollection<Photo> newItems = (TrulyObservableCollection<Photo>)newValue;
             // The old collection is reported before the new one, so subscribers can unhook from it
             // before hooking onto its replacement.
-            control?.OnCollectionChanging?.Invoke(oldSpace);
-            control?.OnCollectionChanged?.Invoke(newSpace);
+            control?.OnCollectionChanging?.Invoke(oldItems);
+            control?.OnCollectionChanged?.Invoke(newItems);
         }
 
         /// <summary>
         /// With TwoWay mode, values assigned on the control flow back to a bound source. The
         /// default is null, so handlers and getters can see no collection.
         /// </summary>
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(TrulyObservableCollection<Photo>), typeof(PhotoGridView), null, BindingMode.TwoWay, null, HandleCurrentSpaceChanged);
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(TrulyObservableCollection<Photo>), typeof(PhotoGridView), null, BindingMode.TwoWay, null, HandleItemsSourceChanged);
 
         public TrulyObservableCollection<Photo> ItemsSource
         {

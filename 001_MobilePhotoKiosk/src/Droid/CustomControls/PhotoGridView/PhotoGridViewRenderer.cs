@@ -70,10 +70,10 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
 
         void collectionView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var rawPage = (MelnoLia.Platform.Core.Photo)Element.ItemsSource[e.Position];
-            rawPage.IsSelected = !rawPage.IsSelected;
+            var photo = Element.ItemsSource[e.Position];
+            photo.IsSelected = !photo.IsSelected;
             DataSource.NotifyDataSetChanged();
-            Element.InvokeItemSelectedEvent(this, rawPage);
+            Element.InvokeItemSelectedEvent(this, photo);
         }
 
         private void Unbind(MobilePhotoKiosk.CustomControls.PhotoGridView.PhotoGridView oldElement)
@@ -153,14 +153,14 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
 
         public AView GetCell(int position, AView convertView, ViewGroup parent)
         {
-            var rawPage = Element.ItemsSource[position];
+            var photo = Element.ItemsSource[position];
             
             var view = convertView;
 
-            if (position > 50) rawPage?.Album.ForceGC(position - 50);
+            if (position > 50) photo?.Album.ForceGC(position - 50);
 
 
-            if (position < Element.ItemsSource.Count - 51) rawPage?.Album.ForceGC(position + 50);
+            if (position < Element.ItemsSource.Count - 51) photo?.Album.ForceGC(position + 50);
 
             if (view == null) // no view to re-use, create new
             {
@@ -177,13 +177,13 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
             
             var imageView = (ImageView)view.FindViewById(Resource.Id.ivPhoto);
             var ivSelected = (ImageView)view.FindViewById(Resource.Id.ivSelected);
-            if (rawPage?.Thumbnail != null)
+            if (photo?.Thumbnail != null)
             {
-                var imageDroid = ((ImageDroid)rawPage.Thumbnail);
+                var imageDroid = ((ImageDroid)photo.Thumbnail);
                 var bitmap = imageDroid.Bitmap;
 
                     var bitmapPer = 
-                        rawPage.Album.ViewType == "HORIZONTAL" ? 
+                        photo.Album.ViewType == "HORIZONTAL" ? 
                         (((int)Element.ItemWidth - 4) * 100) / bitmap.Width
                             : (((int)Element.ItemHeight - 4) * 100) / bitmap.Height;
 
@@ -199,11 +199,11 @@ namespace MobilePhotoKiosk.Droid.CustomControls.PhotoGridView
             }
 
 
-            if (ivSelected != null) ivSelected.Visibility = rawPage?.IsSelected == true ? ViewStates.Visible : ViewStates.Gone;
+            if (ivSelected != null) ivSelected.Visibility = photo?.IsSelected == true ? ViewStates.Visible : ViewStates.Gone;
             
-            if (rawPage != null)
+            if (photo != null)
             {
-                imageView.SetScaleType(rawPage.IsSelected ? ImageView.ScaleType.FitCenter : ImageView.ScaleType.CenterCrop);
+                imageView.SetScaleType(photo.IsSelected ? ImageView.ScaleType.FitCenter : ImageView.ScaleType.CenterCrop);
             }
 
 

@@ -390,15 +390,15 @@ namespace MobilePhotoKiosk.Views
 
         private Grid prepareScannerGrid()
         {            
-            var other = 1d - SCANNER_FOOTER_HEIGHT - 0.05f - 0.05f;
-            var other2 = other / 2;
-            float h = SCANNER_FOOTER_HEIGHT * ScreenUIWidth;
-            float max = SCANNER_STAR_HEIGHT * ScreenUIHeight;
-            if (h > max)
-            { h = max; }
+            var remainingVertSpace = 1d - SCANNER_FOOTER_HEIGHT - SCANNER_MARGIN_COLUMN_WIDTH - SCANNER_MARGIN_COLUMN_WIDTH;
+            var remainingVertSpaceHalf = remainingVertSpace / 2;
+            float desiredArWidth = SCANNER_FOOTER_HEIGHT * ScreenUIWidth;
+            float maxArHeight = SCANNER_STAR_HEIGHT * ScreenUIHeight;
+            if (desiredArWidth > maxArHeight)
+            { desiredArWidth = maxArHeight; }
 
-            var o1 = (max - h) / max / 2d;
-            var o2 = h / max;
+            var paddingForArHeight = (maxArHeight - desiredArWidth) / maxArHeight / 2d;
+            var maxArWidthRatio = desiredArWidth / maxArHeight;
             var grid = new Grid
             {
                 RowDefinitions =
@@ -406,17 +406,17 @@ namespace MobilePhotoKiosk.Views
                     new RowDefinition { Height = (int)(SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight) },
                     new RowDefinition { Height = (int)(SCANNER_LOGO_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight))) },
                     new RowDefinition { Height = (int)(SCANNER_TITLE_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))},
-                    new RowDefinition { Height = (int)(o1 * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
-                    new RowDefinition { Height = (int)(o2 * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
-                    new RowDefinition { Height = (int)(o1 * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
+                    new RowDefinition { Height = (int)(paddingForArHeight * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
+                    new RowDefinition { Height = (int)(maxArWidthRatio * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
+                    new RowDefinition { Height = (int)(paddingForArHeight * (SCANNER_STAR_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))) },
                     new RowDefinition { Height = (int)(SCANNER_FOOTER_HEIGHT * (ScreenUIHeight - (SCANNER_LOGO_MARGIN_HEIGHT * ScreenUIHeight)))}
                 },
                 ColumnDefinitions =
                 {
                     new ColumnDefinition { Width = (int)(SCANNER_MARGIN_COLUMN_WIDTH * ScreenUIWidth) },
-                    new ColumnDefinition { Width = (int)(other2 * ScreenUIWidth) },
+                    new ColumnDefinition { Width = (int)(remainingVertSpaceHalf * ScreenUIWidth) },
                     new ColumnDefinition { Width = (int)(SCANNER_FOOTER_HEIGHT * ScreenUIWidth) },
-                    new ColumnDefinition { Width = (int)(other2 * ScreenUIWidth) },
+                    new ColumnDefinition { Width = (int)(remainingVertSpaceHalf * ScreenUIWidth) },
                     new ColumnDefinition { Width = (int)(SCANNER_MARGIN_COLUMN_WIDTH * ScreenUIWidth) }
                 },
                 RowSpacing = 0,

@@ -5,7 +5,6 @@ using MobilePhotoKiosk.MvvmHelper;
 using MobilePhotoKiosk.ViewModels;
 using Xamarin.Forms;
 using ZXing.Net.Mobile.Forms;
-using SKGView = Xamarin.Forms.AbsoluteLayout;
 using MobilePhotoKiosk.View;
 using System.Text.RegularExpressions;
 using System.Net.NetworkInformation;

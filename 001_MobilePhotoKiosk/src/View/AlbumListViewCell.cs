@@ -35,7 +35,7 @@ namespace MobilePhotoKiosk.View
             this.View.BackgroundColor = BackgroundColor;
         }
 
-        private void hv(object sender, EventArgs e)
+        private void OnClearBackground(object sender, EventArgs e)
         {
             this.View.BackgroundColor = Color.Transparent;
         }
@@ -44,7 +44,7 @@ namespace MobilePhotoKiosk.View
 
         public AlbumListViewCell(BaseViewModel viewModel)
         {
-            viewModel.ClearBackground += hv;
+            viewModel.ClearBackground += OnClearBackground;
 
             Image image = new Image { HorizontalOptions = LayoutOptions.End, Aspect = Aspect.AspectFill }; // command image
             image.SetBinding<Album>(Image.SourceProperty, a => a.RepresentativePhoto.Thumbnail.ImageSource);

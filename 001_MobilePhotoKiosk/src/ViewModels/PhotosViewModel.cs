@@ -109,20 +109,20 @@ namespace MobilePhotoKiosk.ViewModels
             }
         }
 
-        public async void SetPositionName(string quantityPickerSelectedItem)
+        public async void SetPositionName(string positionName)
         {
-            if (string.IsNullOrWhiteSpace(quantityPickerSelectedItem)) return;
+            if (string.IsNullOrWhiteSpace(positionName)) return;
 
-            if (this.Photos.Any(p => p.PositionNameIfNeeded == quantityPickerSelectedItem))
+            if (this.Photos.Any(p => p.PositionNameIfNeeded == positionName))
             { //freeing of position
                 bool no = true;
-                Task<bool> mess = ShowQuestion(LocalLng.Photos.ReplacePositionTitile, string.Format(LocalLng.Photos.ReplacePositionQuestion, quantityPickerSelectedItem));
+                Task<bool> mess = ShowQuestion(LocalLng.Photos.ReplacePositionTitile, string.Format(LocalLng.Photos.ReplacePositionQuestion, positionName));
                 if(mess != null) {
                     no = await mess;
                 }
                 if (!no)
                 {
-                    var old = this.Photos.SingleOrDefault(p => p.PositionNameIfNeeded == quantityPickerSelectedItem);
+                    var old = this.Photos.SingleOrDefault(p => p.PositionNameIfNeeded == positionName);
                     if (old != null)
                     {
                         old.PositionNameIfNeeded = string.Empty;
@@ -132,7 +132,7 @@ namespace MobilePhotoKiosk.ViewModels
                         if (this.OnRefreshGrid != null)
                             this.OnRefreshGrid(this, new EventArgs());
                     }
-                    this.LastSelectedPhoto.PositionNameIfNeeded = quantityPickerSelectedItem;
+                    this.LastSelectedPhoto.PositionNameIfNeeded = positionName;
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace MobilePhotoKiosk.ViewModels
                         this.OnGetCurrentMultiPosition(this, new EventArgs());
                 }
             }
-            else this.LastSelectedPhoto.PositionNameIfNeeded = quantityPickerSelectedItem;
+            else this.LastSelectedPhoto.PositionNameIfNeeded = positionName;
             fillMultiPhotoPositions();
         }
 

@@ -66,7 +66,7 @@ namespace MobilePhotoKiosk.ViewModels
         public static string EnableEditForCountryPropertyName = nameof(EnableEditForCountry);
         public static string PaymentMethodNamePropertyName = nameof(PaymentMethodName);
         public static string DeliveryMethodNamePropertyName = nameof(DeliveryMethodName);
-        public static string ShowCouponCodePropertyName = nameof(ShopCouponCode);
+        public static string ShowCouponCodePropertyName = nameof(ShowCouponCode);
         public static string CouponCodeEntryPropertyName = nameof(CouponCodeEntry);
 
         #endregion
@@ -99,7 +99,7 @@ namespace MobilePhotoKiosk.ViewModels
         private bool isDuringSend;
         private AlvarixOrder tmpOrderData;
         private string couponCodeEntry;
-        private bool shopCouponCode;
+        private bool showCouponCode;
         private Command applyCouponCommand;
         private bool showParcelPointDetails;
         private Command changeCommand;
@@ -119,7 +119,7 @@ namespace MobilePhotoKiosk.ViewModels
             Title = LocalLng.Checkout.Title;
 
             tmpOrderData = Basket.Instance.GetTempOrderData(null);
-            ShopCouponCode = Models.Basket.Instance.IsAnyCouponCodeToApply();
+            ShowCouponCode = Models.Basket.Instance.IsAnyCouponCodeToApply();
 
             TermsAndConditionsALVARIXChecked = !TermsAndConditions.NeedsToShowTerms;
 
@@ -526,10 +526,10 @@ namespace MobilePhotoKiosk.ViewModels
             set => Set(ref couponCodeEntry, value, nameof(CouponCodeEntry));
         }
 
-        public bool ShopCouponCode
+        public bool ShowCouponCode
         {
-            get => shopCouponCode;
-            set => Set(ref shopCouponCode, value, nameof(ShopCouponCode));
+            get => showCouponCode;
+            set => Set(ref showCouponCode, value, nameof(ShowCouponCode));
         }
 
         public bool IsInitializing

@@ -35,17 +35,16 @@ namespace MobilePhotoKiosk.HelperClass
             emailManager = new EmailManager();
             // ILogicDisplay must already be registered with Resolver, or resolving it fails here.
             var displayService = Resolver.Resolve<ILogicDisplay>();
-            // Casting truncates fractional logical sizes, so 411.4 becomes 411. The scale values
-            // are narrowed to float.
+            // Casting truncates fractional logical sizes, so 411.4 becomes 411.
             DeviceInstance.ScreenLogicalWidth = (int)displayService.LogicWidth;
             DeviceInstance.ScreenLogicalHeight = (int)displayService.LogicHeight;
             DeviceInstance.ScreenPhisicalWidth = displayService.Width;
             DeviceInstance.ScreenPhisicalHeight = displayService.Height;
             DeviceInstance.ScreenNativeWidth = displayService.NativeWidth;
             DeviceInstance.ScreenNativeHeight = displayService.NativeHeight;
-            DeviceInstance.FontScale = (float)displayService.FontScale;
-            DeviceInstance.Scale = (float)displayService.Scale;
-            DeviceInstance.NativeScale = (float)displayService.NativeScale;
+            DeviceInstance.FontScale = displayService.FontScale;
+            DeviceInstance.Scale = displayService.Scale;
+            DeviceInstance.NativeScale = displayService.NativeScale;
         }
 
         public static NetworkManager NetworkManagerInstance

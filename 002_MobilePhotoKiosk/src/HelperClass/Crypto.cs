@@ -12,8 +12,7 @@ namespace MobilePhotoKiosk.HelperClass
         {
             string data = $"{"<HASH_SALT>"}{string.Join(";", values)}";
             byte[] bytes = Encoding.UTF8.GetBytes(data);
-            var hashAlgorithm = bytes;
-            return System.Convert.ToBase64String(WinRTCrypto.HashAlgorithmProvider.OpenAlgorithm(HashAlgorithm.Sha256).HashData(hashAlgorithm));
+            return System.Convert.ToBase64String(WinRTCrypto.HashAlgorithmProvider.OpenAlgorithm(HashAlgorithm.Sha256).HashData(bytes));
         
         }
 

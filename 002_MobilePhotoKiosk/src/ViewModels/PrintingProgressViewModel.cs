@@ -1873,7 +1873,7 @@ namespace MobilePhotoKiosk.ViewModels
             }
             else
             {
-                this.CurrentFileTextProgress = string.Format("{0:N0}%", this.CurrentFileProgress * 100).ToString();
+                this.CurrentFileTextProgress = string.Format("{0:N0}%", this.CurrentFileProgress * 100);
             }
 
             // The index is zero-based, so index 0 of 5 reads as file 1 of 5.

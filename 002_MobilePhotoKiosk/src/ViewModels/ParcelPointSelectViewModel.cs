@@ -33,7 +33,7 @@ namespace MobilePhotoKiosk.ViewModels
         private Command cancelPaymentCommand;
         private Command helpPaymentCommand;
 
-        private Thread networkCheckerThread;
+        private Thread watchingThread;
         private Boolean wasCompletedActionExecuted;
         private bool showWebView;
 
@@ -41,11 +41,11 @@ namespace MobilePhotoKiosk.ViewModels
         {
             Title = LocalLng.ParcelPointSelect.Title;
 
-            networkCheckerThread = new Thread(networkChecking);
-            networkCheckerThread.Start();
+            watchingThread = new Thread(watchSelectedPoint);
+            watchingThread.Start();
         }
 
-        private void networkChecking()
+        private void watchSelectedPoint()
         {
             Boolean switchOn = false;
 
@@ -145,8 +145,8 @@ namespace MobilePhotoKiosk.ViewModels
             return Task.Factory.StartNew(() => {
                 AbortWatchingThread = true;
 
-                if (networkCheckerThread.IsAlive)
-                    networkCheckerThread.Join();
+                if (watchingThread.IsAlive)
+                    watchingThread.Join();
 
                 Device.BeginInvokeOnMainThread(onNavigationPopAsync);
 

@@ -40,7 +40,7 @@ namespace MobilePhotoKiosk.ViewModels
         private Command cancelPaymentCommand;
         private Command helpPaymentCommand;
 
-        private Thread networkCheckerThread;
+        private Thread watchingThread;
         private Boolean wasCompletedActionExecuted;
 
         private PaymentStatus paymentStatus;
@@ -49,11 +49,11 @@ namespace MobilePhotoKiosk.ViewModels
         {
             Title = LocalLng.Online.Title;
 
-            networkCheckerThread = new Thread(networkChecking);
-            networkCheckerThread.Start();
+            watchingThread = new Thread(watchPaymentStatus);
+            watchingThread.Start();
         }
 
-        private void networkChecking()
+        private void watchPaymentStatus()
         {
             Boolean switchOn = false;
 
@@ -130,8 +130,8 @@ namespace MobilePhotoKiosk.ViewModels
                 {
                     AbortWatchingThread = true;
 
-                    if (networkCheckerThread.IsAlive)
-                        networkCheckerThread.Join();
+                    if (watchingThread.IsAlive)
+                        watchingThread.Join();
 
                     Device.BeginInvokeOnMainThread(() => { onNavigationPushAsync(new CheckoutView(this.Token)); });
                 }

@@ -257,7 +257,7 @@ namespace MobilePhotoKiosk.Views
 
 			tapToOrder.SetBinding(IsVisibleProperty, MainViewModel.IsOnlyOneWorkstationPropertyName);
 
-			var progressPage = new Grid
+			var welcomeGrid = new Grid
 			{
 				RowDefinitions =
 				{
@@ -278,20 +278,20 @@ namespace MobilePhotoKiosk.Views
 				ColumnSpacing = 0,
 				BackgroundColor = Color.White
 			};
-			GridEx.AddWithSpan(progressPage.Children, star2, 0, 0, 2, 3);
-			GridEx.AddWithSpan(progressPage.Children, header, 0, 0, 1, 3);
-			GridEx.AddWithSpan(progressPage.Children, ciShopLogo, 0, 1, 1, 3);
-			GridEx.AddWithSpan(progressPage.Children, promoStack, 0, 2, 1, 3);
-			GridEx.AddWithSpan(progressPage.Children, loading, 1, 0, 5, 3);
-			GridEx.AddWithSpan(progressPage.Children, workstationListView, 0, 3, 1, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, star2, 0, 0, 2, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, header, 0, 0, 1, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, ciShopLogo, 0, 1, 1, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, promoStack, 0, 2, 1, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, loading, 1, 0, 5, 3);
+			GridEx.AddWithSpan(welcomeGrid.Children, workstationListView, 0, 3, 1, 3);
 
-			progressPage.Children.Add(tapToOrder, 1, 3);
-			progressPage.Children.Add(shopLabel, 1, 4);
-			progressPage.Children.Add(historyLabel, 1, 4);
+			welcomeGrid.Children.Add(tapToOrder, 1, 3);
+			welcomeGrid.Children.Add(shopLabel, 1, 4);
+			welcomeGrid.Children.Add(historyLabel, 1, 4);
 
-			progressPage.IsVisible = false;
+			welcomeGrid.IsVisible = false;
 
-			return progressPage;
+			return welcomeGrid;
 		}
 
 

@@ -152,7 +152,7 @@ namespace MobilePhotoKiosk.Models
                 City = CrossSettings.Current.GetValueOrDefault("City", string.Empty),
                 Country = CrossSettings.Current.GetValueOrDefault("Country", string.Empty),
                 DeliveryMethodId = CrossSettings.Current.GetValueOrDefault("DeliveryMethodId", default(int)),
-                DeliveryMethodType = (Delivery.Types)CrossSettings.Current.GetValueOrDefault("DeliveryMethodType", 999)
+                DeliveryMethodType = (Delivery.Types)CrossSettings.Current.GetValueOrDefault("DeliveryMethodType", (int)Delivery.Types.Unknown)
                 
             };
 

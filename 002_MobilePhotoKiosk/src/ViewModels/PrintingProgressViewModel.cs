@@ -90,10 +90,10 @@ namespace MobilePhotoKiosk.ViewModels
                 this.Cancel = true;
                 // The message shown is the exception text plus its inner exception text, if there
                 // is one, joined on a new line with an INNER: prefix.
-                string nextOrderText = this.lastException.Message;
+                string errorText = this.lastException.Message;
                 if (this.lastException.InnerException != null)
                 {
-                    nextOrderText += "\r\nINNER:" + this.lastException.InnerException.Message;
+                    errorText += "\r\nINNER:" + this.lastException.InnerException.Message;
                 }
 
                 // An empty basket raises an exception whose message is already the localized
@@ -101,11 +101,11 @@ namespace MobilePhotoKiosk.ViewModels
                 // upload-problem format.
                 if (this.NoFilesInOrder)
                 {
-                    await this.ShowMessage(LocalLng.Printing.UploadProblemTitle, nextOrderText);
+                    await this.ShowMessage(LocalLng.Printing.UploadProblemTitle, errorText);
                 }
                 else
                 {
-                    await this.ShowMessage(LocalLng.Printing.UploadProblemTitle, string.Format(LocalLng.Printing.UploadProblemMessage, nextOrderText));
+                    await this.ShowMessage(LocalLng.Printing.UploadProblemTitle, string.Format(LocalLng.Printing.UploadProblemMessage, errorText));
                 }
             }
 

@@ -291,7 +291,7 @@ namespace MobilePhotoKiosk.Views
             };
             buttonsLabels.SetBinding(StackLayout.IsVisibleProperty, MainViewModel.IsOnlyOneWorkstationPropertyName);
 
-            var grid3 = new Grid
+            var welcomeGrid = new Grid
             {
                 RowDefinitions =
                 {
@@ -313,16 +313,16 @@ namespace MobilePhotoKiosk.Views
                 BackgroundColor = Color.White,
                 IsVisible = false
             };
-            grid3.Children.AddWithSpan(topImage, 0, 0, 2, 3);
-            grid3.Children.AddWithSpan(headerGrid, 0, 0, 1, 3);
-            grid3.Children.AddWithSpan(shopLogoContent, 0, 1, 1, 3);
-            grid3.Children.AddWithSpan(infoContent, 0, 2, 1, 3);
-            grid3.Children.AddWithSpan(activityIndicator, 1, 0, 5, 3);
-            grid3.Children.AddWithSpan(workstationListView, 0, 3, 1, 3);
-            grid3.Children.Add(buttonsLabels, 1, 3);
-            grid3.Children.Add(shopNoLabel, 1, 4);
-            grid3.Children.Add(changeHistoryLabel, 1, 4);
-            return grid3;
+            welcomeGrid.Children.AddWithSpan(topImage, 0, 0, 2, 3);
+            welcomeGrid.Children.AddWithSpan(headerGrid, 0, 0, 1, 3);
+            welcomeGrid.Children.AddWithSpan(shopLogoContent, 0, 1, 1, 3);
+            welcomeGrid.Children.AddWithSpan(infoContent, 0, 2, 1, 3);
+            welcomeGrid.Children.AddWithSpan(activityIndicator, 1, 0, 5, 3);
+            welcomeGrid.Children.AddWithSpan(workstationListView, 0, 3, 1, 3);
+            welcomeGrid.Children.Add(buttonsLabels, 1, 3);
+            welcomeGrid.Children.Add(shopNoLabel, 1, 4);
+            welcomeGrid.Children.Add(changeHistoryLabel, 1, 4);
+            return welcomeGrid;
         }
 
         private Grid generateProgressGrid()

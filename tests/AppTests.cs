@@ -115,6 +115,33 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
+		// "Double frame" asks each photo's position; a position freed by an unselected photo is offered first again.
+		[Fact]
+		public void PositionFreedByAnUnselectedPhotoIsOfferedFirst()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int main = screen.OpenMainView();
+				screen.Send("type 1 1000");
+				screen.Send("row " + screen.Number("Online prints", main));
+				int products = screen.WaitFor("==== ProductsView ====", main);
+				screen.Send("row " + screen.Number("Photo gifts", products));
+				int gifts = screen.WaitFor("==== ProductDetailsView ====", products);
+				screen.Send("row " + screen.Number("Frame with two photos", gifts));
+				int photos = openFamilyPhotos(screen, screen.WaitFor("Wooden frame with two photos", gifts));
+				screen.Send("tap " + screen.Number("item 1:", photos));
+				int left = screen.WaitFor("open picker: Left | Right", photos);
+				screen.Send("pick " + screen.Number("open picker", left - 1) + " Left");
+				screen.Send("tap " + screen.Number("item 2:", photos));
+				int right = screen.WaitFor("open picker: Right | Left", left);
+				screen.Send("pick " + screen.Number("open picker", right - 1) + " Right");
+				screen.Send("tap " + screen.Number("item 2:", photos));
+				int unselected = screen.WaitFor("Selected Photos: 1", right);
+				screen.Send("tap " + screen.Number("item 2:", photos));
+				screen.WaitFor("open picker: Right | Left", unselected);
+			}
+		}
+
 		// Shop 1000, "Online prints", "Prints": the 10x15 product page.
 		static int openTenByFifteen(ScreenSession screen)
 		{

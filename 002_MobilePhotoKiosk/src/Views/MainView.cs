@@ -499,26 +499,8 @@ namespace MobilePhotoKiosk.Views
                 });
             };
 
-            bool blnScanningDone = false;
-            ScanningDoneDelegate sdd = () => blnScanningDone = true;
-            ScanningDone += sdd;
             ScanningDone += () => autoFocusStopped = true;
-            Device.StartTimer(new TimeSpan(0, 0, 0, 3, 0), () =>
-            {
-                try
-                {
-                    if (zxing == null || blnScanningDone)
-                    {
-                        ScanningDone -= sdd;
-                        return false; // End timer
-                    }
-                    zxing?.AutoFocus();
-                }
-                catch
-                {
-                }
-                return true; // Focus again on next tick
-            });
+            startAutoFocusTimer();
             orLabel = UIManager.BaseTitleLabel();
             orLabel.TextColor = UIManager.SecondBaseColor;
             orLabel.FontSize = UIManager.BigFontSize;

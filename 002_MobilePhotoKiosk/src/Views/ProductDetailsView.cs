@@ -31,8 +31,6 @@ namespace MobilePhotoKiosk.Views
 
         List<Button> optionButtons = new List<Button>();
         CustomPicker optionPicker;
-        private Option selectedOption;
-        private int selectedOptionIndex = -1;
 
         private const float HEADER_HEIGHT = 0.15f;
         private const float IMAGE_HEIGHT = 0.30f;
@@ -224,10 +222,10 @@ namespace MobilePhotoKiosk.Views
                 optionPicker.SelectedIndexChanged += (sender, e) =>
                 {
                     var optionItem = optionPicker.SelectedItem as OptionItem;
-                    if (optionItem != null && selectedOption != null)
+                    if (optionItem != null)
                     {
-                        selectedOption.CurrentItem = optionItem;
-                        optionButtons[selectedOptionIndex].Text = optionItem.ToString();
+                        ViewModel.Product.EnabledOptions[optionItem.ParentIndex].CurrentItem = optionItem;
+                        optionButtons[optionItem.ParentIndex].Text = optionItem.ToString();
                         ViewModel.RefreshPriceList();
                     }
                 };
@@ -451,10 +449,7 @@ namespace MobilePhotoKiosk.Views
                     selectButton.CommandParameter = i;
                     selectButton.Clicked += (sender, e) =>
                     {
-                        int buttonIndex = (int)((Button)sender).CommandParameter;
-                        Option optionItem = ViewModel.Product.EnabledOptions[buttonIndex];
-                        selectedOption = optionItem;
-                        selectedOptionIndex = buttonIndex;
+                        Option optionItem = ViewModel.Product.EnabledOptions[(int)((Button)sender).CommandParameter];
 
                         optionPicker.ItemsSource = optionItem.EnabledOptionItems;
                         optionPicker.SelectedIndex=optionItem.EnabledOptionItems.IndexOf(optionItem.CurrentItem);

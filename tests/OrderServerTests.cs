@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using MelnoLia.CosmosDb.Alvarix;
+using Microsoft.Azure.Documents;
 using Microsoft.WindowsAzure.Storage.Blob;
 using Platform.Service;
 using Xunit;
@@ -45,6 +46,8 @@ namespace MobilePhotoKiosk.Tests
 				var found = db.Orders.Query("1000").Where(o => o.Id == token).ToList();
 				Assert.Equal("0001", Assert.Single(found).OrderNumber);
 				Assert.Empty(db.Orders.Query("2000").Where(o => o.Id == token).ToList());
+				var byId = new SqlQuerySpec("SELECT * FROM c WHERE c.id = @id", new SqlParameterCollection { new SqlParameter("@id", token) });
+				Assert.Equal("0001", Assert.Single(db.Orders.CustomQuery("1000", byId).ToList()).OrderNumber);
 
 				order.OrderStatus = OrderStatus.Processing;
 				order.TransferStatus = TransferStatus.Uploaded;

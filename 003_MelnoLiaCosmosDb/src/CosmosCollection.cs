@@ -88,13 +88,13 @@ namespace MelnoLia.CosmosDb
         public IQueryable<T> CustomQuery(string sqlExpression, FeedOptions feedOptions = null,
             object partitionKeyValue = null)
         {
-            return Database.QueryDocuments<T>(sqlExpression, feedOptions, partitionKeyValue);
+            return Database.QueryDocuments<T>(CollectionUri, sqlExpression, feedOptions, partitionKeyValue);
         }
 
         public IQueryable<T> CustomQuery(SqlQuerySpec querySpec, FeedOptions feedOptions = null,
             object partitionKeyValue = null)
         {
-            return Database.QueryDocuments<T>(querySpec, feedOptions, partitionKeyValue);
+            return Database.QueryDocuments<T>(CollectionUri, querySpec, feedOptions, partitionKeyValue);
         }
     }
 }

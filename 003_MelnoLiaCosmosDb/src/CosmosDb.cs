@@ -173,7 +173,7 @@ namespace MelnoLia.CosmosDb
             return DeleteDocumentAsync(document, requestOptions, default(CancellationToken)).Result;
         }
 
-        public IQueryable<T> QueryDocuments<T>(string sqlExpression, FeedOptions feedOptions = null,
+        public IQueryable<T> QueryDocuments<T>(Uri collectionUri, string sqlExpression, FeedOptions feedOptions = null,
             object partitionKeyValue = null)
         {
             if (feedOptions == null)
@@ -182,10 +182,10 @@ namespace MelnoLia.CosmosDb
                 feedOptions.PartitionKey = new PartitionKey(partitionKeyValue);
             if (!feedOptions.MaxItemCount.HasValue)
                 feedOptions.MaxItemCount = -1;
-            return Client.CreateDocumentQuery<T>(DatabaseUri, sqlExpression, feedOptions);
+            return Client.CreateDocumentQuery<T>(collectionUri, sqlExpression, feedOptions);
         }
 
-        public IQueryable<T> QueryDocuments<T>(SqlQuerySpec querySpec, FeedOptions feedOptions = null,
+        public IQueryable<T> QueryDocuments<T>(Uri collectionUri, SqlQuerySpec querySpec, FeedOptions feedOptions = null,
             object partitionKeyValue = null)
         {
             if (feedOptions == null)
@@ -194,7 +194,7 @@ namespace MelnoLia.CosmosDb
                 feedOptions.PartitionKey = new PartitionKey(partitionKeyValue);
             if (!feedOptions.MaxItemCount.HasValue)
                 feedOptions.MaxItemCount = -1;
-            return Client.CreateDocumentQuery<T>(DatabaseUri, querySpec, feedOptions);
+            return Client.CreateDocumentQuery<T>(collectionUri, querySpec, feedOptions);
         }
 
         public IQueryable<T> QueryDocuments<T>(Uri collectionUri, FeedOptions feedOptions = null,

@@ -115,6 +115,18 @@ namespace MobilePhotoKiosk.Tests
 			}
 		}
 
+		// Similar products: a discounted one shows its old price, one without a discount no old price.
+		[Fact]
+		public void SimilarProductsShowAnOldPriceForADiscountOnly()
+		{
+			using (var screen = new ScreenSession(kioskServer))
+			{
+				int similar = screen.WaitFor("Similar products", openTenByFifteen(screen));
+				Assert.Equal("0.69 zł", screen.Line(screen.WaitFor("Print 10x15 cm", similar) - 1).Trim());
+				Assert.Equal("1.29 zł", screen.Line(screen.WaitFor("Print 13x18 cm", similar) - 1).Trim());
+			}
+		}
+
 		// "Double frame" asks each photo's position; a position freed by an unselected photo is offered first again.
 		[Fact]
 		public void PositionFreedByAnUnselectedPhotoIsOfferedFirst()

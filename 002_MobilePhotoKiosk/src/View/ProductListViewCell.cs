@@ -219,7 +219,7 @@ namespace MobilePhotoKiosk.View
 			priceHintLabel.TextColor = UIManager.MotiveBaseFontColor;
   			priceHintLabel.VerticalTextAlignment = TextAlignment.Center;
 			priceHintLabel.SetBinding(Label.TextProperty, new Binding("OldPriceWithCurrencyInfo") );
-			priceHintLabel.SetBinding(Label.IsVisibleProperty, new Binding("ShowDisountInfo"));
+			priceHintLabel.SetBinding(Label.IsVisibleProperty, new Binding("ShowDiscountInfo"));
 
 			var layoutPriceLine = new StackLayout()
 			{

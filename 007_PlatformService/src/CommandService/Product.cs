@@ -117,6 +117,12 @@ namespace Platform.Service.CommandService
 	    decimal? oldPrice = null;
 
 		[XmlIgnoreAttribute]
+		public string OldPriceWithCurrencyInfo
+		{
+			get { return $"{oldPrice:f2} {CurrencySymbol}"; }
+		}
+
+		[XmlIgnoreAttribute]
 		public decimal MinimalPrice
 		{
 			get

@@ -6,12 +6,8 @@ namespace MobilePhotoKiosk.Models
     /// <summary>
     /// Show Terms and conditions
     /// </summary>
-    public static class TermsAndConditions
+    public static partial class TermsAndConditions
     {
-        public static string TermsVersion;
-        private static string PolishTerms;
-        private static string EnglishTerms;
-
 
         public static string Terms => App.AppLanguage == "pl" ? PolishTerms : EnglishTerms;
 

@@ -19,7 +19,7 @@ namespace MobilePhotoKiosk.Views
 
         public AlbumLoadProgressView():base(showHomeButton:false)
         {
-            var infoLabel = UIManager.BaseInfoLabel(align: TextAlignment.Center); 
+            var infoLabel = UIManager.BaseInfoLabel(textAlignment: TextAlignment.Center); 
             infoLabel.SetBinding(Label.TextProperty, AlbumLoadProgressViewModel.GalleryScanningInfoPropertyName);
 
             var indicator = new ActivityIndicator

@@ -41,7 +41,7 @@ namespace MobilePhotoKiosk.Views
 
             termsImage.GestureRecognizers.Add(termsImageGestureRecognizer);
 
-            var termsInfoLabel = UIManager.BaseInfoLabel(align: TextAlignment.Start);
+            var termsInfoLabel = UIManager.BaseInfoLabel(textAlignment: TextAlignment.Start);
             termsInfoLabel.TextColor = UIManager.SecondBaseColor;
             termsInfoLabel.Text = LocalLng.Checkout.TermsAndConditionCheck;
 

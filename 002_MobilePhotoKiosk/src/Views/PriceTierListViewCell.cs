@@ -25,7 +25,7 @@ namespace MobilePhotoKiosk.Views
             BundleInfo.VerticalOptions = LayoutOptions.Center;
             BundleInfo.SetBinding(Label.TextProperty, new Binding(nameof(PriceTierEx.BundleInfo)));
 
-            var PriceWithCurrencyInfo = HelperClass.UIManager.BaseInfoLabel(alignment: TextAlignment.End);
+            var PriceWithCurrencyInfo = HelperClass.UIManager.BaseInfoLabel(textAlignment: TextAlignment.End);
             PriceWithCurrencyInfo.VerticalOptions = LayoutOptions.Center;
             PriceWithCurrencyInfo.SetBinding(Label.TextProperty, new Binding(nameof(PriceTierEx.PriceWithCurrencyInfo)));
             PriceWithCurrencyInfo.SetBinding(Label.TextColorProperty, new Binding(nameof(PriceTierEx.PriceTextColor)));

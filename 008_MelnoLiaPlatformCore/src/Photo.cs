@@ -238,7 +238,7 @@ namespace MelnoLia.Platform.Core
 
 		const int TIMEOUT = 5000;
 
-		public async void WaitForHeaderLoading()
+		public async Task WaitForHeaderLoading()
 		{
 			// if already ok, return
 			if (IsLoaded || (!IsLoaded && !loadHeaderRaised))
